@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// This script is for Winning the game
+/// </summary>
+public class Winning : HoleEnd 
+{	
+
+}
