@@ -387,4 +387,11 @@ public class Credits : MonoBehaviour
 		transform.parent = null;
 		Destroy(this.gameObject);
 	}
+	
+	// Scale of the 480x320 reference screen to the current one
+	void UpdateScreen()
+	{
+		xRelation= Screen.width/480.0f;
+		yRelation= Screen.height/320.0f;
+	}
 }

@@ -1066,6 +1066,15 @@ public class GameManager : MonoBehaviour {
 		Application.targetFrameRate = 60;
     }
 	
+	public void Start()
+	{
+		// Texts and tutorials live on this same object; the saved data is read once, before any menu.
+		mTexts = this.GetComponent(typeof(LanguageManager)) as LanguageManager;
+		mTutorials = this.GetComponent(typeof(TutorialManager)) as TutorialManager;
+		
+		LoadManagerDataFromSavegame();
+	}
+	
 #endregion
 	
 	public void Update()

@@ -91,6 +91,14 @@ public class GolfBall : MonoBehaviour {
 	
 	private int mShowTipCount;
 	
+	void Start()
+	{
+		// The physical ball and the shadow are children of this object.
+		mPhysicalBall = GameObject.FindWithTag("BolaGolf");
+		mShadowPlane = transform.Find("Shadow");
+		mLastValidPosition = mPhysicalBall.transform.position;
+	}
+	
 	public void OnRestartLevel()
 	{
 		Debug.Log("Restart level Golfball");

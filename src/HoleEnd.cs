@@ -31,6 +31,19 @@ public class HoleEnd : PlayerState {
 	}
 	
 	/// <summary>
+	/// A trigger the player passes through gives the end position, dropped to the floor below it.
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		mPosition = other.transform.position;
+		RaycastHit hit;
+		if(Physics.Raycast(mPosition, Vector3.down, out hit, Mathf.Infinity, LayerForFloor)) {
+			mPosition = hit.point;
+		}
+		mEulerAngles = other.transform.eulerAngles;
+		mPositionFound = true;
+	}
+	
+	/// <summary>
 	/// Moves the player to the end position
 	/// </summary>
 	public void MovePlayerToEndPosition() {

@@ -41,15 +41,15 @@ public partial class Instructions : MonoBehaviour
 	private Vector2 mScrollOffset;
 
 	//These values must be assigned via text
-	private string mGameModeTitle;
-	private string mCampaignGameModeSub;
-	private string mInstructionsText1;
-	private string mIndividualGameModeSub;
-	private string mInstructionsText2;
-	private string mTimeAttackGameModeSub;
-	private string mInstructionsText4;
-	private string mControlTitle;
-	private string mInstructionsText3;
+	private string mGameModeTitle = "GAME_MODES_TITLE";
+	private string mCampaignGameModeSub = "CAMPAIGN";
+	private string mInstructionsText1 = "INSTRUCTIONS_TEXT_1";
+	private string mIndividualGameModeSub = "INDIVIDUAL";
+	private string mInstructionsText2 = "INSTRUCTIONS_TEXT_2";
+	private string mTimeAttackGameModeSub = "TIME_ATTACK";
+	private string mInstructionsText4 = "INSTRUCTIONS_TEXT_4";
+	private string mControlTitle = "CONTROLS_TITLE";
+	private string mInstructionsText3 = "INSTRUCTIONS_TEXT_3";
 	//Scroll properties
 
 	public float FrictionFactor;
@@ -314,5 +314,12 @@ public partial class Instructions : MonoBehaviour
 		// Displaces the screen
 		mScrollOffset.y += CurrentScrollVelocity * Time.deltaTime;
 		
+	}
+	
+	// Scale of the 480x320 reference screen to the current one
+	private void UpdateScreen()
+	{
+		xRelation = Screen.width/480f;
+		yRelation = Screen.height/320f;
 	}
 }

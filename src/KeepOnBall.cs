@@ -7,6 +7,11 @@ public class KeepOnBall : MonoBehaviour {
 	private GameObject mPhysicBall;
 	private Vector3 mYDistance;
 	
+	void Start () {
+		mPhysicBall = GameObject.FindWithTag("BolaGolf");
+		mYDistance = transform.position - mPhysicBall.transform.position;
+	}
+	
 	// Update is called once per frame
 	void Update () {
 		Vector3 physicPos = mPhysicBall.transform.position;

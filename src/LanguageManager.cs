@@ -109,6 +109,8 @@ public class LanguageManager : MonoBehaviour
 			count++;
 		}
 
+		// Kept for the next run; Start reads it back.
+		PlayerPrefs.SetString("language", lan == Languages.Spanish ? "es" : "en");
 	}
 	
 	public void LoadNextLanguage()

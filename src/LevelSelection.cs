@@ -83,6 +83,19 @@ public partial class LevelSelection : MonoBehaviour {
 	}
 	
 	/*
+	 * Editor defaults: a title bar at the top centre of the 480x320 screen holding the world
+	 * name, with the world arrows at its sides
+	 */
+	public void Reset(){
+		TitlePosition = new Rect (160, 0, 160, 40);
+		TitleColor = Color.white;
+		WorldNamePosition = new Rect (160, 0, 160, 40);
+		LeftArrowPosition = new Rect (120, 0, 40, 40);
+		RightArrowPosition = new Rect (320, 0, 40, 40);
+		WorldButtonsHeight = 40;
+	}
+	
+	/*
 	 * Start function, it is called when the object is instantiated
 	 */
 	public void Start(){
@@ -128,7 +141,7 @@ public partial class LevelSelection : MonoBehaviour {
 	// OnGui function, here it is were it is done all the draw
 	public void OnGUI(){
 		// Dibujamos el mapa en la posición que nos ha quedado
-		if (mManager.GetWorld () == GameManager.World.MajesticJungle) {
+		if (mManager.GetWorld () == GameManager.World.MutantJungle) {
 			// Worlds other than these two draw no map and no level buttons.
 			DrawMutantJungle ();
 		} else if (mManager.GetWorld () == GameManager.World.UnFair) {
@@ -350,6 +363,14 @@ public partial class LevelSelection : MonoBehaviour {
 			// Same rule as the other map: data must hold at least ten entries.
 			DrawButtonAbsolutePos(paidLevelsGap[i], "Level" + i, data[i], true);
 		}
+	}
+	
+	/*
+	 * Relations of the current screen to the 480x320 reference
+	 */
+	private void UpdateScreen(){
+		xRelation = Screen.width / 480f;
+		yRelation = Screen.height / 320f;
 	}
 	
 	/*

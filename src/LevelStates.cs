@@ -305,6 +305,10 @@ public partial class LevelStates : MonoBehaviour {
 		}
 
 		this.mIntroDone = false;
+		// The first Update starts the state machine.
+		this.mFirstFrame = true;
+		// One score-card column per campaign hole plus the total.
+		this.mBlackboardDistances = new Vector2[6];
 
 		mBlackboardButtonsStyle = Skin.GetStyle ("BlackboardButtons");
 
@@ -334,8 +338,7 @@ public partial class LevelStates : MonoBehaviour {
 	public void Update() {
 		UpdateScreen ();
 
-		// mFirstFrame is never set to true in the code shown, so this branch only runs if it is
-		// set elsewhere.
+		// mFirstFrame is set by Start, so the first Update goes to Init.
 		if (mFirstFrame) {
 			mFirstFrame = false;
 			ChangeState(ELevelState.Init);
@@ -469,6 +472,19 @@ public partial class LevelStates : MonoBehaviour {
 			ChangeState(ELevelState.Tutorial);
 			mFadeDone = false;
 			// Marks the intro as skipped so a later pass through Intro ends at once.
+			mUserSkippedIntro = true;
+		}
+	}
+
+	/**
+     @brief Name of the hole and a button to skip the intro.
+    */
+	void IntroGui() {
+		this.mLevelNameLabelSize = new Rect (0, 20f * yRelation, 240f * xRelation, 40f * yRelation);
+		GUI.Label (this.mLevelNameLabelSize, this.mManager.GetLevelsForActualWorld () [this.mManager.GetLevel ()].Name, IntroLevelNameLabelStyle);
+
+		Rect skipRect = new Rect (Screen.width - 110f * xRelation, Screen.height - 42f * yRelation, 100f * xRelation, 32f);
+		if (GUI.Button (skipRect, mTexts.GetText ("SKIP"), IntroSkipButtonStyle)) {
 			mUserSkippedIntro = true;
 		}
 	}
@@ -1302,6 +1318,25 @@ public partial class LevelStates : MonoBehaviour {
 			mTimeAttackLose = true;
             ChangeState(ELevelState.Loose);
         }
+	}
+
+	/**
+     @brief Scale the layout from the 480x320 reference to the current screen.
+    */
+	void UpdateScreen() {
+		this.xRelation = Screen.width / ResolutionX;
+		this.yRelation = Screen.height / ResolutionY;
+
+		this.mParMessageRectForCampaign = ScaleRect (this.ParMessageRectForCampaign);
+		this.mParMessageRect = ScaleRect (this.ParMessageRect);
+		this.mHole1_ShotsScoreMessageRect = ScaleRect (this.Hole1_ShotsScoreMessageRect);
+		this.mHole1_BonusMessageRect = ScaleRect (this.Hole1_BonusMessageRect);
+		this.mHole1_ScoreMessageRect = ScaleRect (this.Hole1_ScoreMessageRect);
+		this.mBadgeOffset = new Vector2 (this.BadgeOffset.x * xRelation, this.BadgeOffset.y * yRelation);
+	}
+
+	Rect ScaleRect(Rect r) {
+		return new Rect (r.x * xRelation, r.y * yRelation, r.width * xRelation, r.height * yRelation);
 	}
 
 	public float TimeAttackBonus(float totalTime,float leftTime) {

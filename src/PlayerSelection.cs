@@ -39,6 +39,16 @@ public partial class PlayerSelection : MonoBehaviour {
 		Reset();
 	}
 	
+	// Editor defaults: one slightly tilted button per character, side by side on the 480x320
+	// screen, above the return button
+	public void Reset () {
+		PositionForZombie = new Rect(40, 50, 180, 220);
+		AngleForZombie = -5;
+		PositionForSprunch = new Rect(260, 50, 180, 220);
+		AngleForSprunch = 5;
+		FlickTime = 2;
+	}
+	
 	public void Start () {
 		xRelation = Screen.width/480f;
 		yRelation = Screen.height/320f;

@@ -27,7 +27,7 @@ public class PlayerState : MonoBehaviour {
 		}
 	}
 	
-	public void OnEnable() {
+	public virtual void OnEnable() {
 		if(!mAnim) {
 			mAnim 			= GetComponentInChildren(typeof(Animation)) as Animation;
 		}

@@ -19,9 +19,10 @@ public class RespawnSelection : MonoBehaviour
 			GameObject ball = GameObject.Find("BolaGolf");
 			if(ball && SelectedRespawn)
 			{
-				// Relies on a component on this same object handling RestartAtPosition with a
-				// single position argument.
-				this.SendMessage("RestartAtPosition", SelectedRespawn.position);
+				// Moves the ball through the RestartLevel on this same object, without restarting the level.
+				RestartLevel restart = (RestartLevel)(this.GetComponent(typeof(RestartLevel)));
+				restart.RestartAtPosition(SelectedRespawn.position, false);
+				mReinit = true;
 			}
 		}
 		else if(Input.GetKeyDown(KeyCode.Q) && Input.GetKey(KeyCode.LeftShift))
@@ -39,6 +40,8 @@ public class RespawnSelection : MonoBehaviour
 			{
 				MonoBehaviour behaviour=(MonoBehaviour)(ball.GetComponent("DontGoThroughObjects"));
 				behaviour.enabled=true;
+
+				mReinit=false;
 			}
 		}			
 	}

@@ -900,4 +900,10 @@ public partial class ScoreView : MonoBehaviour
 	private void DrawRateButton()
 	{
 	}
+	
+	private void UpdateScreen()
+	{
+		xRelation = Screen.width / 480f;
+		yRelation = Screen.height / 320f;
+	}
 }

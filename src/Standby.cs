@@ -83,6 +83,35 @@ public class Standby : PlayerState
 
 	}
 	/// <summary>
+	/// Takes the references and builds the hidden dots once; StateManager.Awake sends Start again.
+	/// </summary>
+	void Start()
+	{
+		base.Start();
+		if (mMarkDirElements != null)
+		{
+			return;
+		}
+		Ball = GameObject.FindWithTag("BolaGolf");
+		mGUI = GameObject.FindWithTag("Menus").GetComponent(typeof(InGameMenu)) as InGameMenu;
+		mMarkDirElements = new GameObject[MarkDirSize];
+		for (int i = 0; i < MarkDirSize; ++i)
+		{
+			mMarkDirElements[i] = Instantiate(MarkDir) as GameObject;
+			mMarkDirElements[i].renderer.enabled = false;
+		}
+		// The first renderer that is not the shadow tells the shader to go back to after a shot.
+		foreach (Component c in GetComponentsInChildren(typeof(Renderer)))
+		{
+			if (c.name != "Shadow")
+			{
+				mRefRenderer = c as Renderer;
+				break;
+			}
+		}
+		mNormalShader = mRefRenderer.material.shader;
+	}
+	/// <summary>
 	/// The ball and the Player will be back to the 'Standby' mode.
 	/// </summary>
 	/// <remarks>

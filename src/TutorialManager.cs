@@ -122,6 +122,19 @@ public class TutorialManager : MonoBehaviour
 
 	#endregion //EDITOR_BUTTONS
 
+	void Start()
+	{
+		mTexts = GetComponent(typeof(LanguageManager)) as LanguageManager;
+		mOutOfBoundMessageCurrentlyPlayingIdx = -1;
+
+		// Laid out for 480x320: the character and its framed text along the bottom, left of the skip button.
+		float xRelation = Screen.width/480f;
+		float yRelation = Screen.height/320f;
+		mTutorialGroupPosition = new Rect(0, 200*yRelation, 390*xRelation, 120*yRelation);
+		mCharacterImagePosition = new Rect(0, 0, 120*xRelation, 120*yRelation);
+		mTextLabelPosition = new Rect(100*xRelation, 20*yRelation, 290*xRelation, 90*yRelation);
+	}
+
 	public bool DrawCurrentTutorialStep()
 	{
 		return DrawCurrentTutorialStep(TutorialTextStyle);

@@ -42,9 +42,9 @@ public class WorldSelection : MonoBehaviour {
 		
 		GameManager.World w;
 		Rect pos2;
-		// One button per World value below Count, stacked VerticalSeparationBetweenButtons apart
+		// One button per World value below Size, stacked VerticalSeparationBetweenButtons apart
 		// from the first button.
-		for(int count = 0; count < ((int)GameManager.World.Count); count++) {
+		for(int count = 0; count < ((int)GameManager.World.Size); count++) {
 			pos2    = PositionForFirstButton;
 			pos2.y += count*VerticalSeparationBetweenButtons;
 			w       = (GameManager.World)(count);
