@@ -73,14 +73,14 @@ public static class Program
 		return false;
 	}
 
-	// A click at GUI coordinates (y down): press in one frame, release in the next.
+	// A click at GUI coordinates (y down): press in one frame, release in the next, and one frame to draw what follows.
 	public static void Click(float x, float y)
 	{
 		StandIn.MoveMouse(x, Screen.height - y);
 		StandIn.SetMouseButton(0, true);
 		StandIn.Frame();
 		StandIn.SetMouseButton(0, false);
-		StandIn.Frame();
+		StandIn.Frames(2);
 	}
 
 	// Press at the first point, move over a few frames, release at the second (screen coordinates, y up).

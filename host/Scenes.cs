@@ -213,6 +213,7 @@ public static class Scenes
 				ins.MinConstantScrollVelocity = 0.5f;
 				ins.MaxScrollVelocity = 30;
 				ins.ScrollSpeedMultiplier = 1;
+				ins.FramesBetweenCapture = 3;
 			});
 			om.LanguageSelectionPrefab = LanguagePrefab();
 			om.CreditsPrefab = CreditsPrefab();
@@ -252,6 +253,7 @@ public static class Scenes
 			cr.MinConstantScrollVelocity = 0.5f;
 			cr.MaxScrollVelocity = 30;
 			cr.ScrollSpeedMultiplier = 1;
+			cr.FramesBetweenCapture = 3;
 		});
 	}
 
@@ -402,6 +404,7 @@ public static class Scenes
 		restart.StartPosition = start;
 		RespawnSelection respawn = Add<RespawnSelection>(scripts);
 		respawn.RespawnArray = new Transform[] { Obj("Respawn 1", null, new Vector3(0, 1, 8)).transform, Obj("Respawn 2", null, new Vector3(0, 1, 16)).transform };
+		Holes.Place(scene, level.transform);
 	}
 
 	static void Wall(GameObject level, Vector3 position, Vector3 size)

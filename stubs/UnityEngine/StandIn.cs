@@ -123,11 +123,16 @@ namespace UnityEngine
 			return list;
 		}
 
+		// Each OnGUI starts from a fresh GUI state (matrix, colour, enabled), as in Unity.
 		static void Send(string method)
 		{
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.destroyed && b.enabled && b.gameObject.activeInScene && b.started)
+				{
+					if (method == "OnGUI")
+						GUI.ResetState();
 					GameObject.Call(b, method, null);
+				}
 		}
 
 		internal static void Created(GameObject go)
