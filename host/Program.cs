@@ -86,7 +86,9 @@ public static class Program
 	// Press at the first point, move over a few frames, release at the second (screen coordinates, y up).
 	public static void Drag(float x1, float y1, float x2, float y2, int button)
 	{
+		// The pointer reaches the first point in a frame of its own, before the press, as a hand moves it there.
 		StandIn.MoveMouse(x1, y1);
+		StandIn.Frame();
 		StandIn.SetMouseButton(button, true);
 		StandIn.Frame();
 		for (int i = 1; i <= 10; ++i)

@@ -94,13 +94,13 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Unity copies the serialized fields: public or [SerializeField] ones of game scripts, the whole state of engine components.
+		// Unity copies the serialized fields: public or [SerializeField] ones of game scripts, enabled, the whole state of engine components.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			bool engine = from.GetType().Assembly == typeof(Object).Assembly;
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+					if ((engine || t == typeof(Behaviour) || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
 						f.SetValue(to, Copy(f.GetValue(from), map));
 		}
 
