@@ -369,6 +369,8 @@ public static class Scenes
 		cameraIntro.transform.LookAt(new Vector3(0, 0, 20));
 		Add<Camera>(cameraIntro).enabled = false;
 		Add<MakeObjectsTransparent>(cameraIntro);
+		// The intro's fades are asked of the camera that is main while it plays.
+		Add<CameraFade>(cameraIntro);
 
 		GameObject menus = new GameObject("Menus");
 		menus.tag = "Menus";

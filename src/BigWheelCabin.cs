@@ -49,6 +49,11 @@ public class BigWheelCabin : MonoBehaviour
 			
 		}
 	}
+	// A level restart lets go of the ball, as the other carrying obstacles do; else Update pins it to the cabin again.
+	public void OnRestartLevel()
+	{
+		OnDropBall();
+	}
 	public void OnDropBall() // Releases the captured ball from the cabin
 	{
 	if(mMainBall)

@@ -151,6 +151,8 @@ namespace UnityEngine
 				if (r > 0) { spheres.Add(cols[i]); minR = MathF.Min(minR, r); }
 			}
 			int steps = spheres.Count == 0 ? 1 : (int)Math.Clamp(MathF.Ceiling(rb.velocity.magnitude * dt / minR), 1, 20);
+			// A body that a script put into a solid since the last step is pushed out before it moves, as Unity's solver does.
+			foreach (Collider me in spheres) Resolve(rb, me, cols, owner);
 			for (int s = 0; s < steps; s++)
 			{
 				rb.transform.position += rb.velocity * (dt / steps);

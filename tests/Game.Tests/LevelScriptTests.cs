@@ -1,29 +1,304 @@
-using System;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class LevelScriptTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public LevelScriptTests(ITestOutputHelper o) { this.o = o; }
+	static GameObject Ball { get { return GameObject.FindWithTag("BolaGolf"); } }
+	static GolfBall Golf { get { return (GolfBall)GameObject.FindWithTag("Main Ball").GetComponent(typeof(GolfBall)); } }
+	static AchievementsManager Achievements { get { return (AchievementsManager)Manager.GetComponent(typeof(AchievementsManager)); } }
 
-	[Theory]
-	[InlineData(20)]
-	[InlineData(40)]
-	[InlineData(80)]
-	[InlineData(120)]
-	public void Explore(float pull)
+	// A hole through the main menu and the world map (its buttons: the ten holes, then the arrows), or next after a hole.
+	static void Hole(int scene)
 	{
-		PlayHole("SINGLE HOLE");
-		o.WriteLine("scene " + Application.loadedLevel);
-		Shoot(pull);
-		GameObject b = GameObject.FindWithTag("BolaGolf");
-		for (int i = 0; i < 40; i++)
+		if (GameObject.FindWithTag("GameManager") == null)
 		{
-			o.WriteLine(i * 10 + " " + b.transform.position + " v=" + b.rigidbody.velocity.magnitude + " k=" + b.rigidbody.isKinematic);
-			Frames(10);
+			StartToMainMenu();
+			Click("PLAY");
+			Click("SINGLE HOLE");
+			if (scene > 12)
+				MapButton(11);
+			MapButton((scene - 3) % 10);
 		}
-		o.WriteLine("shots " + Manager.GetShots());
+		else
+			Manager.LoadLevel(scene, (scene - 3) % 10);
+		Frames(230);
+		Assert.Equal(scene, Application.loadedLevel);
+	}
+
+	static void MapButton(int i)
+	{
+		Frames(2);
+		GUIRecord b = StandIn.Drawn.FindAll(r => r.Kind == "Button")[i];
+		Program.Click(b.Rect.x + b.Rect.width / 2, b.Rect.y + b.Rect.height / 2);
+	}
+
+	// Runs frames until the ball has rolled to z (or a while has passed); its speed then.
+	static float SpeedAt(float z)
+	{
+		for (int i = 0; i < 900 && Ball.transform.position.z < z; ++i)
+			Frames(1);
+		return Ball.rigidbody.velocity.magnitude;
+	}
+
+	static void Until(System.Func<bool> done)
+	{
+		for (int i = 0; i < 900 && !done(); ++i)
+			Frames(1);
+		Assert.True(done());
+	}
+
+	// Job 27: the speed zones change the ball's speed as it enters; honey and ghost are noted by the achievements.
+	[Theory]
+	[InlineData(5, 4, true)]
+	[InlineData(5, 10, false)]
+	[InlineData(9, 4, false)]
+	[InlineData(10, 13, false)]
+	[InlineData(13, 12, false)]
+	[InlineData(19, 5.5f, true)]
+	[InlineData(19, 10.5f, true)]
+	public void SpeedZonesChangeTheBallsSpeed(int scene, float zone, bool faster)
+	{
+		Hole(scene);
+		Shoot(80);
+		float before = SpeedAt(zone - 0.7f), after = SpeedAt(zone - 0.3f);
+		Assert.True(faster ? after > before : after < 0.85f * before, before + " -> " + after);
+		Assert.Equal(scene != 9, Achievements.TestAchievement13());
+		Assert.Equal(scene != 13, Achievements.TestAchievement18());
+	}
+
+	// Job 28: the mushroom bounces the ball back, swells and is noted; the vine sways.
+	[Fact]
+	public void MushroomBouncesTheBall()
+	{
+		Hole(4);
+		Vector3 vine = GameObject.Find("Vine").transform.position;
+		Shoot(80);
+		Until(() => Ball.rigidbody.velocity.z < 0);
+		Frames(3);
+		Assert.True(GameObject.Find("Mushroom").transform.localScale.x > 1);
+		Frames(300);
+		Assert.True(Ball.transform.position.z < 5);
+		Assert.False(Achievements.TestAchievement9());
+		Assert.NotEqual(vine, GameObject.Find("Vine").transform.position);
+	}
+
+	// Job 29: the mole, up when the ball comes, blocks it and is noted.
+	[Fact]
+	public void MoleBlocksTheBall()
+	{
+		Hole(6);
+		Animation mole = GameObject.Find("TOPO01").animation;
+		Until(() => !mole.IsPlaying("Jump"));
+		Until(() => mole.IsPlaying("Jump"));
+		Frames(15);
+		Assert.True(Achievements.TestAchievement10());
+		Shoot(80);
+		Frames(200);
+		Assert.True(Ball.transform.position.z < 3.1f);
+		Assert.False(Achievements.TestAchievement10());
+	}
+
+	// Job 30: the flower catches the ball, spins it and throws it; its time is saved with the hole's record.
+	[Fact]
+	public void FlowerSpinsAndThrowsTheBall()
+	{
+		Hole(7);
+		Shoot(80);
+		Until(() => Golf.IsBeingControledBall());
+		Until(() => !Golf.IsBeingControledBall());
+		Assert.NotEqual(0, GameObject.Find("Scatellia").transform.eulerAngles.y);
+		Frames(500);
+		Assert.True(Ball.transform.position.z > 20);
+		Shoot(60);
+		Frames(600);
+		Assert.True(PlayerPrefs.GetFloat("FlowerTime") > 1);
+	}
+
+	// Job 31: the plant eats the ball and spits it out at its exit.
+	[Fact]
+	public void PlantSpitsTheBallAtItsExit()
+	{
+		Hole(8);
+		Shoot(40);
+		Until(() => Golf.IsBeingControledBall());
+		Until(() => !Golf.IsBeingControledBall());
+		Assert.Equal(17, Ball.transform.position.z, 1);
+		Frames(300);
+		Assert.True(Ball.transform.position.z > 17);
+	}
+
+	// Job 32: the camera keeps on the ball between the follow zones; the ambience plays at the effects volume.
+	[Fact]
+	public void CameraZonesAndAmbience()
+	{
+		Hole(10);
+		AudioSource ambience = GameObject.Find("Ambience").audio;
+		Assert.Contains(ambience.clip.name, "Birds Frogs");
+		Assert.Equal(Manager.FXVolume, ambience.volume);
+		Shoot(120);
+		SpeedAt(5);
+		Assert.Equal(20, (Camera.main.transform.position - Ball.transform.position).magnitude, 1);
+		SpeedAt(10.5f);
+		Assert.Equal(10, (Camera.main.transform.position - Ball.transform.position).magnitude, 1);
+	}
+
+	// Job 33: the ball jumps to its destination.
+	[Fact]
+	public void TeleportMovesTheBall()
+	{
+		Hole(11);
+		Shoot(40);
+		Frames(200);
+		Assert.Equal(16, Ball.transform.position.z, 1);
+		Assert.Equal(1, Manager.GetShots());
+	}
+
+	// Job 34: a shot through the isle trigger is noted; the off-course ground sends the ball back with a tip.
+	[Fact]
+	public void IsleShotAndOffCourseGround()
+	{
+		Hole(12);
+		Assert.False(Achievements.TestAchievement15());
+		Shoot(80);
+		Frames(300);
+		Assert.True(Achievements.TestAchievement15());
+		Assert.True(Ball.transform.position.z < 0.5f);
+		Assert.True(StandIn.Drawn.Exists(r => r.Text.Contains("where it last stopped")));
+	}
+
+	// Job 35: the cabin carries the ball until its way reaches the drop zone, or a click; a restart frees the ball too.
+	[Theory]
+	[InlineData(null)]
+	[InlineData("click")]
+	[InlineData("r")]
+	public void CabinCarriesTheBallUntilDropped(string input)
+	{
+		Hole(13);
+		Shoot(80);
+		Until(() => Golf.IsBeingControledBall());
+		float caught = Ball.transform.position.z;
+		Frames(30);
+		Assert.NotEqual(caught, Ball.transform.position.z);
+		if (input == null)
+			Until(() => !Golf.IsBeingControledBall());
+		else if (input == "click")
+			Program.Click(100, 250);
+		else
+		{
+			Program.Run("key r");
+			Frames(60);
+			Assert.True(Ball.transform.position.z < 0.5f);
+		}
+		Assert.False(Golf.IsBeingControledBall());
+	}
+
+	// Job 36: a fast ball breaks the statue and passes, slowed, and the broken copy fades away; a slow one is stopped.
+	[Theory]
+	[InlineData(120, true)]
+	[InlineData(60, false)]
+	public void FastBallBreaksTheStatue(float pull, bool breaks)
+	{
+		Hole(14);
+		Shoot(pull);
+		Frames(60);
+		Assert.Equal(breaks, Ball.transform.position.z > 3);
+		Assert.NotEqual(breaks, GameObject.Find("Goliath").renderer.enabled);
+		Assert.Equal(breaks, GameObject.Find("GoliathBroken(Clone)") != null);
+		Frames(200);
+		Assert.Null(GameObject.Find("GoliathBroken(Clone)"));
+	}
+
+	// Job 37: the switch lights the lamp, textures scroll; meshes merge and the windmill spins faster.
+	[Fact]
+	public void LightTexturesMeshesAndAnimationSpeed()
+	{
+		Hole(15);
+		Shoot(80);
+		Frames(100);
+		GameObject lamp = GameObject.Find("Light");
+		Assert.True(lamp.light.enabled);
+		Assert.Equal("ShaderToActivate", lamp.renderer.sharedMaterials[0].shader.name);
+		Assert.True(GameObject.Find("River").renderer.sharedMaterials[0].GetTextureOffset("_MainTex").x > 0);
+		Hole(16);
+		Assert.True(((MeshFilter)GameObject.Find("Flow").GetComponent(typeof(MeshFilter))).mesh.uv[0].y > 0);
+		SkinnedMeshRenderer fence = (SkinnedMeshRenderer)GameObject.Find("Fence").GetComponent(typeof(SkinnedMeshRenderer));
+		Assert.Equal(8, fence.sharedMesh.vertices.Length);
+		Assert.Equal(2, fence.bones.Length);
+		Assert.False(GameObject.Find("Board1").renderer.enabled);
+		Assert.Equal(2, GameObject.Find("Blades").animation["Spin"].speed);
+	}
+
+	class Door : MonoBehaviour
+	{
+		public Collider Entered;
+		void OnEnterTrigger(Collider other) { Entered = other; }
+	}
+
+	// Job 38: the five hole triggers, the door trigger's message to its parent, the watched figure flickering, the two ducks.
+	[Fact]
+	public void HolesDoorFigureAndDucks()
+	{
+		Hole(17);
+		Assert.False(Achievements.TestAchievement17());
+		Shoot(80);
+		Frames(200);
+		Assert.True(Achievements.TestAchievement17());
+		Hole(18);
+		Door door = (Door)GameObject.Find("G_PuertaArgos").AddComponent(typeof(Door));
+		Assert.NotEqual(1, GameObject.Find("Jojo").renderer.material.GetColor("_Color").a);
+		Shoot(80);
+		Frames(100);
+		Assert.Equal(Ball.collider, door.Entered);
+		Hole(19);
+		Shoot(80);
+		Frames(100);
+		Assert.True(Achievements.TestAchievement20());
+	}
+
+	// Job 39: the chosen Zombie's own parts hide while it walks to the stopped ball and show again.
+	[Fact]
+	public void ZombiePartsHideAndShowWithThePlayer()
+	{
+		StartToMainMenu();
+		Click("PLAYER");
+		Program.Click(130, 160);
+		Assert.True(PlayerPrefs.HasKey("LastCharacter"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LastCharacter"));
+		Hole(3);
+		Assert.StartsWith("Zombie", GameObject.FindWithTag("Player").name);
+		Renderer arm = GameObject.Find("BrazoA").renderer, legs = GameObject.Find("ZombieBaja").renderer;
+		Shoot(80);
+		Until(() => !arm.enabled && !legs.enabled);
+		Until(() => arm.enabled && legs.enabled);
+		Assert.True(Ball.rigidbody.isKinematic);
+	}
+
+	// Job 40: EndMenu (placed by no scene) restarts the hole from the start.
+	[Fact]
+	public void EndMenuRestartsTheHole()
+	{
+		Hole(3);
+		Shoot(80);
+		Frames(400);
+		Scenes.Add<EndMenu>(new GameObject("EndMenu"));
+		Frames(1);
+		Click("Restart Level");
+		Frames(60);
+		Assert.Equal(0, Manager.GetShots());
+		Assert.True(Ball.transform.position.z < 0.5f);
+	}
+
+	// Job 40: ColorChangeGUI (placed by no scene) keeps its text's colour, and turns itself off without a GUIText.
+	[Fact]
+	public void ColorChangeGuiColoursItsText()
+	{
+		GameObject label = new GameObject("Label");
+		GUIText text = Scenes.Add<GUIText>(label);
+		ColorChangeGUI change = Scenes.Add<ColorChangeGUI>(label);
+		change.TextColor = Color.red;
+		ColorChangeGUI alone = Scenes.Add<ColorChangeGUI>(new GameObject("Alone"));
+		Frames(1);
+		Assert.Equal(Color.red, text.material.color);
+		Assert.False(alone.enabled);
 	}
 }

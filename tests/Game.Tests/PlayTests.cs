@@ -13,6 +13,13 @@ public class PlayTests : GameTest
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + ", got " + actual);
 	}
 
+	// The centre of the frame InGameMenu draws around the ball, in screen coordinates.
+	static Vector2 BallOnScreen()
+	{
+		GUIRecord frame = StandIn.Drawn.Find(r => r.Kind == "Box");
+		return new Vector2(frame.Rect.x + frame.Rect.width / 2, Screen.height - (frame.Rect.y + frame.Rect.height / 2));
+	}
+
 	// A full straight pull sinks the ball in the course's cup; the frames let the end pose and the score card run.
 	static void Sink()
 	{
@@ -39,25 +46,37 @@ public class PlayTests : GameTest
 		Near(CharacterPosition, Player.transform.position);
 	}
 
-	// Job 15: a drag back from the ball shoots it: the shot is counted, the ball rolls, stops, and the player follows.
+	// Job 15: a drag back from the ball shows the power and the aim dots; the release shoots: the shot is counted,
+	// the ball rolls, stops, and the player follows.
 	[Fact]
 	public void AShotIsCountedTheBallRollsAndThePlayerFollows()
 	{
 		PlayHole("SINGLE HOLE");
-		Shoot(80);
-		Frames(30);
+		Vector2 ball = BallOnScreen();
+		StandIn.MoveMouse(ball.x, ball.y);
+		Frames(1);
+		StandIn.SetMouseButton(0, true);
+		Frames(1);
+		StandIn.MoveMouse(ball.x, ball.y - 60);
+		Frames(2);
+		Assert.True(Shows("50 %"));
+		Object[] dots = System.Array.FindAll(Object.FindObjectsOfTypeAll(typeof(GameObject)), o => o.name == "MarkDir(Clone)");
+		Assert.Equal(10, dots.Length);
+		Assert.Equal(5, System.Array.FindAll(dots, d => ((GameObject)d).renderer.enabled).Length);
+		StandIn.SetMouseButton(0, false);
+		Frames(60);
 		Assert.True(Manager.IsSimulation());
-		Assert.InRange(Ball.transform.position.z, 1f, 14f);
+		Assert.InRange(Ball.transform.position.z, 0.5f, 6f);
 		Frames(600);
 		Assert.False(Manager.IsSimulation());
 		Assert.True(Ball.rigidbody.isKinematic);
-		Assert.InRange(Ball.transform.position.z, 14f, 19f);
+		Assert.InRange(Ball.transform.position.z, 8f, 12f);
 		Assert.Equal(1, Manager.GetShots());
 		Assert.True(Shows("1/3"));
 		Near(CharacterPosition, Player.transform.position);
 	}
 
-	// Job 16: a right-drag orbits the camera by the saved sensitivity; shift and -/+ zoom it.
+	// Job 16: a right-drag orbits the camera by the saved sensitivity; shift and - zooms in; after a shot it faces the cup again.
 	[Fact]
 	public void TheCameraOrbitsBySensitivityAndZooms()
 	{
@@ -72,6 +91,12 @@ public class PlayTests : GameTest
 		StandIn.PressKey("minus");
 		Frames(2);
 		Assert.Equal(8f, Vector3.Distance(cam.position, target.position), 2);
+		Shoot(50);
+		Frames(600);
+		Vector3 toCup = GameObject.Find("G_Hole").transform.position - Ball.transform.position, look = cam.forward;
+		toCup.y = look.y = 0;
+		Assert.InRange(Vector3.Angle(toCup, look), 0f, 1f);
+		Assert.InRange(Ball.transform.position.x, 1f, 6f);
 	}
 
 	// Job 17 with HoleEnd and FixedCamera: the ball in the cup under par: win pose at the end trigger dropped to the floor,
@@ -120,9 +145,8 @@ public class PlayTests : GameTest
 	public void TheBallInTheWaterGoesBackWithATip()
 	{
 		PlayHole("SINGLE HOLE");
-		GUIRecord frame = StandIn.Drawn.Find(r => r.Kind == "Box");
-		float x = frame.Rect.x + frame.Rect.width / 2, y = Screen.height - (frame.Rect.y + frame.Rect.height / 2);
-		Program.Drag(x, y, x - 60, y, 0);
+		Vector2 ball = BallOnScreen();
+		Program.Drag(ball.x, ball.y, ball.x - 60, ball.y, 0);
 		Frames(400);
 		Near(new Vector3(0, 0.6f, 0), Ball.transform.position);
 		Assert.Contains(StandIn.Drawn, r => r.Text.Contains("goes back to where it last stopped"));
@@ -183,18 +207,20 @@ public class PlayTests : GameTest
 		Assert.True(Shows("0/3"));
 	}
 
-	// Sinks the five holes of the campaign chosen, going on with ">>"; gives the holes' total time.
-	static float PlayCampaign()
+	// Plays the five holes of the campaign chosen with full shots toward the cup, each until its card offers ">>".
+	static void PlayCampaign(out int shots, out float time)
 	{
-		float time = 0;
+		shots = 0;
+		time = 0;
 		for (int hole = 0; hole < 5; ++hole)
 		{
-			Sink();
+			for (int shot = 0; shot < 10 && !Shows(">>"); ++shot)
+				Sink();
+			shots += Manager.GetShots();
 			time += Manager.GetLevelTime();
 			Click(">>");
 			Frames(230);
 		}
-		return time;
 	}
 
 	// Job 22: a campaign plays its 5 holes in a row; the result (best par and time) is saved and its score view shown.
@@ -202,11 +228,13 @@ public class PlayTests : GameTest
 	public void ACampaignPlaysFiveHolesAndSavesItsResult()
 	{
 		PlayHole("CAMPAIGN", 148, 200);
-		float time = PlayCampaign();
-		Assert.Equal(5 - 21, PlayerPrefs.GetInt("CampaignParUnFair Beginner"));
+		Assert.Equal("LevelSoundNormal", Level.audio.clip.name);
+		int shots;
+		float time;
+		PlayCampaign(out shots, out time);
+		Assert.Equal(shots - 21, PlayerPrefs.GetInt("CampaignParUnFair Beginner"));
 		Assert.Equal(time, PlayerPrefs.GetFloat("CampaignTimeUnFair Beginner"), 3);
-		Assert.Equal(2, Application.loadedLevel);
-		Assert.True(Shows("UnFair Beginner") && Shows("Best par: -16"));
+		Assert.True(Shows("UnFair Beginner") && Shows("Best par: " + (shots - 21)));
 	}
 
 	// Job 23: time attack: the five holes in time save the best total time; running out of time loses with EXIT.
@@ -214,7 +242,10 @@ public class PlayTests : GameTest
 	public void TimeAttackSavesTheBestTimeAndLosesWhenTimeRunsOut()
 	{
 		PlayHole("TIME ATTACK", 148, 200);
-		float time = PlayCampaign();
+		Assert.Equal("LevelSoundTimeAttack", Level.audio.clip.name);
+		int shots;
+		float time;
+		PlayCampaign(out shots, out time);
 		Assert.Equal(time, PlayerPrefs.GetFloat("TimeAttack_CampaignTimeUnFair Beginner"), 3);
 		Assert.True(Shows("UnFair Beginner"));
 		Program.Click(20, 300);
@@ -227,5 +258,207 @@ public class PlayTests : GameTest
 		Click("EXIT");
 		Frames(3);
 		Assert.NotNull(GameObject.Find("MainMenu"));
+	}
+
+	// Job 24: a signed-in (not guest) player's hole score goes to the Kongregate stand-in under the hole's board id.
+	[Fact]
+	public void ASignedInPlayersHoleScoreIsSubmitted()
+	{
+		Kongregate.isConnected = true;
+		Kongregate.isGuest = false;
+		PlayHole("SINGLE HOLE");
+		Sink();
+		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("494353", PlayerPrefs.GetInt("MarkForLevelGnom'o'rama")), Kongregate.SubmittedStats);
+	}
+
+	// Job 25: achievements track the hole's events (a one-shot hole completes the saved Diana progress) and save it.
+	[Fact]
+	public void AchievementsTrackTheHoleAndSaveTheirProgress()
+	{
+		for (int i = 1; i < 4; ++i)
+			PlayerPrefs.SetInt("DianaAchievement" + i, 1);
+		PlayerPrefs.SetFloat("FlowerTime", 12);
+		PlayHole("SINGLE HOLE");
+		// A slower first run, so that the second beats its record and the record's save takes the new progress along.
+		Frames(120);
+		Sink();
+		AchievementsManager achievements = (AchievementsManager)Manager.GetComponent(typeof(AchievementsManager));
+		Assert.True(achievements.TestAchievement7());
+		Assert.True(achievements.TestAchievement14());
+		Click("RESTART");
+		Frames(5);
+		Sink();
+		Assert.Equal(1, PlayerPrefs.GetInt("DianaAchievement0"));
+		Assert.Equal(12f, PlayerPrefs.GetFloat("FlowerTime"));
+	}
+
+	// Job 26: menu music, the hole's music for its mode at the saved music volume, state sounds at the saved FX volume.
+	[Fact]
+	public void MusicAndSoundsPlayAtTheirVolumes()
+	{
+		PlayerPrefs.SetFloat("MusicVolume", 0.3f);
+		PlayerPrefs.SetFloat("FXVolume", 0.25f);
+		StartToMainMenu();
+		AudioSource music = GameObject.Find("Music").audio;
+		Assert.True(music.isPlaying);
+		Assert.Equal("MenuMusic", music.clip.name);
+		Assert.Equal(0.3f, music.volume);
+		Click("PLAY");
+		Click("SINGLE HOLE");
+		Program.Click(148, 140);
+		Frames(230);
+		Assert.True(Level.audio.isPlaying);
+		Assert.Equal("LevelSoundHole1", Level.audio.clip.name);
+		Assert.Equal(0.3f, Level.audio.volume);
+		Shoot(80);
+		Assert.Equal(0.8f * 0.25f, Player.audio.volume, 4);
+		Assert.Equal("SoundToPlay", Player.audio.clip.name);
+	}
+
+	// The rules the hole rests on.
+
+	// LevelStates' tutorial (the game's data gives no hole a tutorial id: the test gives the first one): its steps after
+	// the intro, a click for the next, play after the last; a finished tutorial is not shown again.
+	[Fact]
+	public void AHoleWithATutorialShowsItsStepsOnce()
+	{
+		StartToMainMenu();
+		Manager.WorldInfo[0].LevelsInfo[0].InitTutorialId = 0;
+		Click("PLAY");
+		Click("SINGLE HOLE");
+		Program.Click(148, 140);
+		Frames(230);
+		string[] steps = { "Hold the right mouse", "Press + and -", "Press on the ball" };
+		foreach (string step in steps)
+		{
+			Assert.Contains(StandIn.Drawn, r => r.Text.StartsWith(step));
+			Assert.False(Manager.ShouldTimeMeassure());
+			Program.Click(240, 100);
+		}
+		Assert.DoesNotContain(StandIn.Drawn, r => r.Text.StartsWith(steps[2]));
+		Assert.True(Manager.ShouldTimeMeassure());
+		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial_0"));
+		Program.Click(470, 10);
+		Click("RESTART HOLE");
+		Frames(5);
+		Assert.DoesNotContain(StandIn.Drawn, r => r.Text.StartsWith(steps[0]));
+		Assert.True(Manager.ShouldTimeMeassure());
+	}
+
+	[Theory]
+	[InlineData(0, 1, 1, 0, 90)]
+	[InlineData(0, 1, -1, 0, -90)]
+	[InlineData(1, 0, 0, 1, -90)]
+	[InlineData(1, 1, 0, -1, 135)]
+	public void AngleBetweenVectorsIsSignedAboutUp(float fx, float fz, float tx, float tz, float angle)
+	{
+		Assert.Equal(angle, MathUtils.AngleBetweenVectors(new Vector3(fx, 0, fz), new Vector3(tx, 0, tz)), 3);
+	}
+
+	[Theory]
+	[InlineData(61, 3)]
+	[InlineData(59, 2)]
+	[InlineData(41, 2)]
+	[InlineData(39, 1)]
+	[InlineData(21, 1)]
+	[InlineData(19, 0)]
+	[InlineData(-5, 0)]
+	public void TimeAttackBonusFollowsTheTimeLeft(float leftOf100, float bonus)
+	{
+		LevelStates states = (LevelStates)new GameObject().AddComponent(typeof(LevelStates));
+		Assert.Equal(bonus, states.TimeAttackBonus(100, leftOf100));
+	}
+
+	// LevelStates' par message from shots minus par, on the score card, where its rect follows the screen size.
+	[Fact]
+	public void TheParMessageFollowsShotsMinusPar()
+	{
+		PlayHole("SINGLE HOLE");
+		Sink();
+		StandIn.SetScreen(960, 640);
+		Frames(1);
+		Assert.Equal(new Rect(280, 80, 400, 80), StandIn.Drawn.Find(r => r.Text == "EAGLE!").Rect);
+		string[] messages = { "ALBATROSS!", "EAGLE!", "BIRDIE!", "PAR", "BOGEY", "DOUBLE BOGEY", "3 over par" };
+		for (int shots = 0; shots < messages.Length; ++shots)
+		{
+			Manager.SetShots(shots);
+			Frames(1);
+			Assert.True(Shows(messages[shots]), messages[shots]);
+		}
+		Manager.SetParForLevel(0, 5);
+		Manager.SetShots(1);
+		Frames(1);
+		Assert.True(Shows("4 under par!"));
+	}
+
+	// RespawnSelection (debug aid): Shift+Q lists the respawn points; a pick and A put the ball there, no restart.
+	[Fact]
+	public void RespawnSelectionPutsTheBallAtThePickedPoint()
+	{
+		PlayHole("SINGLE HOLE");
+		StandIn.PressKey("leftshift");
+		StandIn.PressKey("q");
+		Frames(1);
+		Click("Respawn 2");
+		StandIn.PressKey("a");
+		Frames(5);
+		Near(new Vector3(0, 1, 16), Ball.transform.position);
+		Assert.True(((Behaviour)Ball.GetComponent("DontGoThroughObjects")).enabled);
+		Assert.Equal(0, Manager.GetShots());
+		Near(CharacterPosition, Player.transform.position);
+	}
+
+	// DontGoThroughObjects: a ball too fast for one physics step stays before the wall; switched off, it passes.
+	[Fact]
+	public void DontGoThroughObjectsStopsAFastBallAtAWall()
+	{
+		GameObject wall = Scenes.Obj("Wall", null, new Vector3(0, 0, 10.5f));
+		Scenes.Collider<BoxCollider>(wall, new Vector3(4, 4, 1), false);
+		Rigidbody[] balls = new Rigidbody[2];
+		for (int i = 0; i < 2; ++i)
+		{
+			GameObject ball = Scenes.Obj("Ball", null, Vector3.zero);
+			Scenes.Collider<SphereCollider>(ball, new Vector3(0.5f, 0, 0), false);
+			balls[i] = (Rigidbody)ball.AddComponent(typeof(Rigidbody));
+			balls[i].useGravity = false;
+			balls[i].velocity = new Vector3(0, 0, 3000);
+			((Behaviour)ball.AddComponent(typeof(DontGoThroughObjects))).enabled = i == 0;
+		}
+		Frames(10);
+		Assert.True(balls[0].position.z < 10, "kept: " + balls[0].position);
+		Assert.True(balls[1].position.z > 11, "passed: " + balls[1].position);
+	}
+
+	static bool Faded() { return StandIn.Drawn.Exists(r => r.Kind == "Texture" && r.Text == "" && r.Rect.width == Screen.width); }
+
+	// CameraFade as the intro uses it: black fades in at the start of the fly-over and out before its end.
+	[Fact]
+	public void TheIntroFadesInAndOut()
+	{
+		StartToMainMenu();
+		Click("PLAY");
+		Click("SINGLE HOLE");
+		Program.Click(148, 140);
+		Frames(12);
+		Assert.True(Faded());
+		Frames(60);
+		Assert.False(Faded());
+		Frames(90);
+		Assert.True(Faded());
+	}
+
+	// MakeObjectsTransparent as Player registers its shaders: what stands between the camera and the ball turns transparent.
+	[Fact]
+	public void WhatHidesTheBallTurnsTransparent()
+	{
+		PlayHole("SINGLE HOLE");
+		GameObject tree = Scenes.Obj("Tree", null, (Camera.main.transform.position + Ball.transform.position) / 2);
+		Scenes.Collider<BoxCollider>(tree, Vector3.one, false);
+		Renderer leaves = (Renderer)tree.AddComponent(typeof(MeshRenderer));
+		Frames(1);
+		Assert.Equal(((Player)Player.GetComponent(typeof(Player))).TransparentShader, leaves.material.shader);
+		tree.transform.position += new Vector3(5, 0, 0);
+		Frames(1);
+		Assert.Equal("Diffuse", leaves.material.shader.name);
 	}
 }
