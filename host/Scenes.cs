@@ -305,8 +305,8 @@ public static class Scenes
 		Add<Camera>(camera);
 	}
 
-	// Scenes 3-22: one course for every hole: start, fairway on layer 9 with walls, cup, water and an
-	// out-of-level volume beside the fairway, the ball, the cameras and the level scripts.
+	// Scenes 3-22: one course for every hole: start, fairway on layer 9 with walls at its ends, cup, water on its right
+	// and an out-of-level volume on its left, the ball, the cameras and the level scripts.
 	static void Course(int scene)
 	{
 		GameManager.World world = scene < 13 ? GameManager.World.MutantJungle : GameManager.World.UnFair;
@@ -318,7 +318,6 @@ public static class Scenes
 		GameObject floor = Obj("Floor", level.transform, new Vector3(0, -0.5f, 15));
 		floor.layer = 9;
 		Collider<BoxCollider>(floor, new Vector3(12, 1, 50), false);
-		Wall(level, new Vector3(-6.5f, 1, 15), new Vector3(1, 2, 50));
 		Wall(level, new Vector3(0, 1, 40.5f), new Vector3(14, 2, 1));
 		Wall(level, new Vector3(0, 1, -10.5f), new Vector3(14, 2, 1));
 		GameObject water = Obj("Water", level.transform, new Vector3(14, -1, 15));

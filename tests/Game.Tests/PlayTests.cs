@@ -140,13 +140,15 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("MainMenu"));
 	}
 
-	// Job 19: a shot into the water: the ball goes back to where it last stopped, a tip shows, a click goes on.
-	[Fact]
-	public void TheBallInTheWaterGoesBackWithATip()
+	// Job 19: a shot into the water or out of the course: the ball goes back to where it last stopped, a tip shows, a click goes on.
+	[Theory]
+	[InlineData(-60)]
+	[InlineData(60)]
+	public void TheBallInTheWaterOrOutGoesBackWithATip(float pull)
 	{
 		PlayHole("SINGLE HOLE");
 		Vector2 ball = BallOnScreen();
-		Program.Drag(ball.x, ball.y, ball.x - 60, ball.y, 0);
+		Program.Drag(ball.x, ball.y, ball.x + pull, ball.y, 0);
 		Frames(400);
 		Near(new Vector3(0, 0.6f, 0), Ball.transform.position);
 		Assert.Contains(StandIn.Drawn, r => r.Text.Contains("goes back to where it last stopped"));
