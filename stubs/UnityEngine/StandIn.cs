@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static void LoadScene(int index) { levelToLoad = index; EndOfFrame(); }
 
 		// Runs code that builds objects (a scene, a prefab) with their wake-up held until it ends.
-		public static void Build(Action build)
+		static void Build(Action build)
 		{
 			bool was = loading;
 			loading = true;
@@ -33,7 +33,7 @@ namespace UnityEngine
 				GameObject[] woken = pending.ToArray();
 				pending.Clear();
 				foreach (GameObject go in woken)
-					WakeTree(go, false);
+					WakeTree(go);
 			}
 		}
 
@@ -154,18 +154,17 @@ namespace UnityEngine
 					pending.Add(t.gameObject);
 			}
 			if (!loading)
-				WakeTree(root, false);
+				WakeTree(root);
 		}
 
-		static void WakeTree(GameObject root, bool onlyThis)
+		static void WakeTree(GameObject root)
 		{
 			List<GameObject> tree = new List<GameObject>();
 			foreach (Component t in root.GetComponentsInChildrenAll(typeof(Transform)))
-				if (!onlyThis || t.gameObject == root)
-				{
-					t.gameObject.awoken = true;
-					tree.Add(t.gameObject);
-				}
+			{
+				t.gameObject.awoken = true;
+				tree.Add(t.gameObject);
+			}
 			foreach (GameObject go in tree)
 				if (go.activeInScene)
 					foreach (Component c in go.components.ToArray())
