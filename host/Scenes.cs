@@ -215,8 +215,8 @@ public static class Scenes
 				ins.ScrollSpeedMultiplier = 1;
 				ins.FramesBetweenCapture = 3;
 			});
-			om.LanguageSelectionPrefab = LanguagePrefab();
-			om.CreditsPrefab = CreditsPrefab();
+			om.LanguageSelectionPrefab = gm.LanguageSelection;
+			om.CreditsPrefab = gm.CreditsScreen;
 		});
 		gm.DevelopersMenu = Prefab("DevelopersMenu", delegate(GameObject m)
 		{
