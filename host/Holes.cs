@@ -83,7 +83,7 @@ public static class Holes
 			break;
 		case 12:
 			Scenes.Add<AchievementForMJ10>(Zone("G_Isle", level, 3));
-			GameObject ground = Solid("Terreno", level, new Vector3(0, -0.05f, 13), new Vector3(12, 0.1f, 8));
+			GameObject ground = Solid("Terreno", level, new Vector3(0, -0.05f, 11), new Vector3(12, 0.1f, 4));
 			Scenes.Add<ResetBallWhenOutOfFloor>(ground);
 			break;
 		case 13:
@@ -99,7 +99,6 @@ public static class Holes
 			GameObject drop = Scenes.Obj("DropDown", level, new Vector3(0, 0.5f, 9.8f));
 			Scenes.Collider<BoxCollider>(drop, new Vector3(2, 2, 0.6f), true);
 			Scenes.Add<DropDown>(drop);
-			Scenes.Add<GhostySlowDown>(Zone("Ghost", level, 13));
 			break;
 		case 14:
 			// Near the start, where only a full shot is faster than the statue's MinSpeedToBreak.
@@ -148,7 +147,9 @@ public static class Holes
 			// The door's OnEnterTrigger goes up to G_PuertaArgos: no script of the game receives it.
 			GameObject door = Scenes.Obj("G_PuertaArgos", level, new Vector3(0, 1, 5));
 			Scenes.Add<PuertaArgos>(Zone("DoorTrigger", door.transform, 5));
-			GameObject jojo = Scenes.Obj("Jojo", level, new Vector3(0, 1, 30));
+			Scenes.Add<GhostySlowDown>(Zone("Ghost", level, 13));
+			// Beside the start: only a camera turned towards it sees it.
+			GameObject jojo = Scenes.Obj("Jojo", level, new Vector3(-6, 1, 0));
 			Scenes.Add<MeshRenderer>(jojo);
 			Scenes.Add<AchievementForJojo>(jojo);
 			break;

@@ -10,6 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		StandIn.SetPrefsFile(Environment.GetEnvironmentVariable("GAME_PREFS") ?? "PlayerPrefs.txt");
+		SignIn();
 		Scenes.Register();
 		StandIn.LoadScene(0);
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
@@ -17,6 +18,17 @@ public static class Program
 		while ((line = input.ReadLine()) != null && Run(line))
 		{
 		}
+	}
+
+	// A Kongregate player signed in (not a guest) under the name the setting KONGREGATE_USER gives, when it is set.
+	public static void SignIn()
+	{
+		string user = Environment.GetEnvironmentVariable("KONGREGATE_USER");
+		if (string.IsNullOrEmpty(user))
+			return;
+		Kongregate.isConnected = true;
+		Kongregate.isGuest = false;
+		Kongregate.username = user;
 	}
 
 	// Runs one command; false on quit.

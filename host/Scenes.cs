@@ -205,10 +205,14 @@ public static class Scenes
 				ins.ScrollPosition = new Rect(20, 20, 440, 260);
 				ins.ScrollViewRect = new Rect(0, 0, 420, 900);
 				ins.PositionForControlTitle = new Rect(10, 0, 400, 30);
+				ins.PositionForText1 = new Rect(10, 35, 400, 255);
 				ins.PositionForGameModeTitle = new Rect(10, 300, 400, 30);
 				ins.PositionForCampaignSub = new Rect(10, 340, 400, 25);
+				ins.PositionForText2 = new Rect(10, 370, 400, 100);
 				ins.PositionForIndividualSub = new Rect(10, 480, 400, 25);
+				ins.PositionForText3 = new Rect(10, 510, 400, 100);
 				ins.PositionForTimeAttackSub = new Rect(10, 620, 400, 25);
+				ins.PositionForText4 = new Rect(10, 650, 400, 240);
 				ins.FrictionFactor = 0.9f;
 				ins.MinConstantScrollVelocity = 0.5f;
 				ins.MaxScrollVelocity = 30;
@@ -250,8 +254,8 @@ public static class Scenes
 			cr.InBlockSeparation = 25;
 			cr.BetweenBlocksSeparation = 60;
 			cr.FrictionFactor = 0.9f;
-			cr.MinConstantScrollVelocity = 0.5f;
-			cr.MaxScrollVelocity = 30;
+			cr.MinConstantScrollVelocity = 50;
+			cr.MaxScrollVelocity = 300;
 			cr.ScrollSpeedMultiplier = 1;
 			cr.FramesBetweenCapture = 3;
 		});
@@ -306,7 +310,7 @@ public static class Scenes
 	}
 
 	// Scenes 3-22: one course for every hole: start, fairway on layer 9 with walls at its ends, cup, water on its right
-	// and an out-of-level volume on its left, the ball, the cameras and the level scripts.
+	// with out-of-level volumes on its left and past the water, the ball, the cameras and the level scripts.
 	static void Course(int scene)
 	{
 		GameManager.World world = scene < 13 ? GameManager.World.MutantJungle : GameManager.World.UnFair;
@@ -322,9 +326,12 @@ public static class Scenes
 		Wall(level, new Vector3(0, 1, -10.5f), new Vector3(14, 2, 1));
 		GameObject water = Obj("Water", level.transform, new Vector3(14, -1, 15));
 		Collider<BoxCollider>(water, new Vector3(16, 1, 50), false).material = new PhysicMaterial("agua");
-		GameObject outside = Obj("OutOfLevel", level.transform, new Vector3(-14, -2, 15));
-		Collider<BoxCollider>(outside, new Vector3(14, 6, 50), true);
-		Add<OutOfLevel>(outside);
+		foreach (float x in new float[] { -14, 29 })
+		{
+			GameObject outside = Obj("OutOfLevel", level.transform, new Vector3(x, -2, 15));
+			Collider<BoxCollider>(outside, new Vector3(14, 6, 50), true);
+			Add<OutOfLevel>(outside);
+		}
 		Collider<BoxCollider>(Obj("G_EndPos", level.transform, new Vector3(0, 1, 0)), new Vector3(4, 4, 4), true);
 
 		GameObject hole = Obj("G_Hole", level.transform, new Vector3(0, 0, 20));

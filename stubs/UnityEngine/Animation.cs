@@ -21,6 +21,7 @@ namespace UnityEngine
 		List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
+		public bool playAutomatically = true;
 
 		public void AddClip(AnimationClip clip, string name)
 		{

@@ -176,6 +176,9 @@ namespace UnityEngine
 			if (c.awake || loading)
 				return;
 			c.awake = true;
+			// As in Unity, an Animation with playAutomatically plays its default clip when it wakes.
+			if (c is Animation && ((Animation)c).playAutomatically)
+				((Animation)c).Play();
 			if (!(c is MonoBehaviour))
 				return;
 			GameObject.Call(c, "Awake", null);

@@ -53,7 +53,7 @@ public class LevelScriptTests : GameTest
 	[InlineData(5, 10, false)]
 	[InlineData(9, 4, false)]
 	[InlineData(10, 13, false)]
-	[InlineData(13, 12, false)]
+	[InlineData(18, 12, false)]
 	[InlineData(19, 5.5f, true)]
 	[InlineData(19, 10.5f, true)]
 	public void SpeedZonesChangeTheBallsSpeed(int scene, float zone, bool faster)
@@ -63,7 +63,7 @@ public class LevelScriptTests : GameTest
 		float before = SpeedAt(zone - 0.7f), after = SpeedAt(zone - 0.3f);
 		Assert.True(faster ? after > before : after < 0.85f * before, before + " -> " + after);
 		Assert.Equal(scene != 9, Achievements.TestAchievement13());
-		Assert.Equal(scene != 13, Achievements.TestAchievement18());
+		Assert.Equal(scene != 18, Achievements.TestAchievement18());
 	}
 
 	// Job 28: the mushroom bounces the ball back, swells and is noted; the vine sways.
@@ -153,17 +153,21 @@ public class LevelScriptTests : GameTest
 		Assert.Equal(1, Manager.GetShots());
 	}
 
-	// Job 34: a shot through the isle trigger is noted; the off-course ground sends the ball back with a tip.
+	// Job 34: the off-course ground sends a weak ball back with a tip; a full shot from the isle crosses it, sinks and is noted.
 	[Fact]
 	public void IsleShotAndOffCourseGround()
 	{
 		Hole(12);
 		Assert.False(Achievements.TestAchievement15());
-		Shoot(80);
+		Shoot(60);
 		Frames(300);
-		Assert.True(Achievements.TestAchievement15());
 		Assert.True(Ball.transform.position.z < 0.5f);
 		Assert.True(StandIn.Drawn.Exists(r => r.Text.Contains("where it last stopped")));
+		Program.Click(240, 100);
+		Shoot(120);
+		Frames(600);
+		Assert.True(Achievements.TestAchievement15());
+		Assert.True(Shows("RESTART"));
 	}
 
 	// Job 35: the cabin carries the ball until its way reaches the drop zone, or a click; a restart frees the ball too.
@@ -225,7 +229,10 @@ public class LevelScriptTests : GameTest
 		Assert.Equal(8, fence.sharedMesh.vertices.Length);
 		Assert.Equal(2, fence.bones.Length);
 		Assert.False(GameObject.Find("Board1").renderer.enabled);
-		Assert.Equal(2, GameObject.Find("Blades").animation["Spin"].speed);
+		AnimationState spin = GameObject.Find("Blades").animation["Spin"];
+		float time = spin.time;
+		Frames(60);
+		Assert.Equal(2, spin.time - time, 2);
 	}
 
 	class Door : MonoBehaviour
@@ -234,7 +241,7 @@ public class LevelScriptTests : GameTest
 		void OnEnterTrigger(Collider other) { Entered = other; }
 	}
 
-	// Job 38: the five hole triggers, the door trigger's message to its parent, the watched figure flickering, the two ducks.
+	// Job 38: the five hole triggers, the door trigger's message to its parent, the figure flickering once the camera turns to it, the two ducks.
 	[Fact]
 	public void HolesDoorFigureAndDucks()
 	{
@@ -245,10 +252,15 @@ public class LevelScriptTests : GameTest
 		Assert.True(Achievements.TestAchievement17());
 		Hole(18);
 		Door door = (Door)GameObject.Find("G_PuertaArgos").AddComponent(typeof(Door));
-		Assert.NotEqual(1, GameObject.Find("Jojo").renderer.material.GetColor("_Color").a);
 		Shoot(80);
 		Frames(100);
 		Assert.Equal(Ball.collider, door.Entered);
+		Hole(18);
+		Material jojo = GameObject.Find("Jojo").renderer.material;
+		Assert.Equal(1, jojo.GetColor("_Color").a);
+		Program.Drag(200, 200, 204, 200, 1);
+		Frames(10);
+		Assert.NotEqual(1, jojo.GetColor("_Color").a);
 		Hole(19);
 		Shoot(80);
 		Frames(100);

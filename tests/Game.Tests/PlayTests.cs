@@ -262,12 +262,13 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("MainMenu"));
 	}
 
-	// Job 24: a signed-in (not guest) player's hole score goes to the Kongregate stand-in under the hole's board id.
+	// Job 24: a player signed in by the start program's setting: the hole score goes to the Kongregate stand-in under the hole's board id.
 	[Fact]
 	public void ASignedInPlayersHoleScoreIsSubmitted()
 	{
-		Kongregate.isConnected = true;
-		Kongregate.isGuest = false;
+		System.Environment.SetEnvironmentVariable("KONGREGATE_USER", "Tester");
+		Program.SignIn();
+		System.Environment.SetEnvironmentVariable("KONGREGATE_USER", null);
 		PlayHole("SINGLE HOLE");
 		Sink();
 		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("494353", PlayerPrefs.GetInt("MarkForLevelGnom'o'rama")), Kongregate.SubmittedStats);
