@@ -35,13 +35,13 @@ public class BigWheelCabin : MonoBehaviour
 	{
 		if (col.gameObject.CompareTag("BolaGolf")) // We check if the ball that collides with the trigger is the golf ball
 		{
-			mBallIsCaptured = true; // Make us able to manipulate the ball
-			// The tagged collider is a child; its parent holds the GolfBall component.
-			mMainBall = col.transform.parent.gameObject; // Grab the parent of the collider object, that is the Golf Ball object
-			GolfBall ball = mMainBall.GetComponent(typeof(GolfBall)) as GolfBall;
-			// A kinematic ball is not locked and no offset is stored.
+			// A kinematic (resting) ball is not captured.
 			if(!mBall.rigidbody.isKinematic) // As long as the ball is moving
 			{
+				mBallIsCaptured = true; // Make us able to manipulate the ball
+				// The tagged collider is a child; its parent holds the GolfBall component.
+				mMainBall = col.transform.parent.gameObject; // Grab the parent of the collider object, that is the Golf Ball object
+				GolfBall ball = mMainBall.GetComponent(typeof(GolfBall)) as GolfBall;
 				ball.SetControledBall(true); // Lock the ball in the cabin
 				// and allow us to drop it when we press on
 				mOffsetFromCabin = mBall.transform.position - transform.position;

@@ -379,8 +379,13 @@ public class Credits : MonoBehaviour
 		m.audio.clip = mLastMusic;
 		m.audio.Play();
 
-		// The credits object must be a child of an object with OptionsMenu, which is told the menu
-		// has closed.
+		// Opened by the GameManager, with no options menu above it: back to the main menu.
+		if(transform.parent == null)
+		{
+			mManager.GoToMainMenu();
+			return;
+		}
+		// Under an OptionsMenu, which is told the menu has closed.
 		OptionsMenu menuOptions = (OptionsMenu)transform.parent.GetComponent(typeof(OptionsMenu)) as OptionsMenu;
 		menuOptions.OnCloseMenu();
 		

@@ -587,9 +587,7 @@ public class GameManager : MonoBehaviour {
 			Debug.Log("High score (" + score + ") [" + str + "] sent to Kongregate LeaderBoard with id " + mCampaign.OFLeaderBoardId);
 			Kongregate.SubmitStat(mCampaign.OFLeaderBoardId.ToString(), score);				
 			Kongregate.SubmitStat(mCampaign.FinishedCampaignStatName, 1);
-			// Reports 50 minus the summed par of the holes, not minus the player's result; the
-			// value depends only on which holes the campaign contains.
-			Kongregate.SubmitStat(mCampaign.BestParStatName, 50 - parTotal);
+			Kongregate.SubmitStat(mCampaign.BestParStatName, 50 - totalScore);
 		}
 		
 		// Save data

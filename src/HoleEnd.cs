@@ -31,9 +31,12 @@ public class HoleEnd : PlayerState {
 	}
 	
 	/// <summary>
-	/// A trigger the player passes through gives the end position, dropped to the floor below it.
+	/// The end-position marker the level places (G_EndPos), once the player passes through it, gives the end
+	/// position, dropped to the floor below it.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
+		if(!other.name.StartsWith("G_EndPos"))
+			return;
 		mPosition = other.transform.position;
 		RaycastHit hit;
 		if(Physics.Raycast(mPosition, Vector3.down, out hit, Mathf.Infinity, LayerForFloor)) {

@@ -132,8 +132,12 @@ public class LanguageSelection : MonoBehaviour {
 		// 560.
 		Rect returnMenuLevelPosition = new Rect (0, Screen.height - 40f * yRelation, 40f * xRelation, 40f * yRelation);
 		if (GUI.Button (returnMenuLevelPosition, "", mLevelButtonsStyle)) {
-			// Requires this menu to be parented under an OptionsMenu, which ShowMenu does when it
-			// creates it.
+			// Opened by the GameManager, with no options menu above it: back to the main menu.
+			if (transform.parent == null) {
+				mManager.GoToMainMenu ();
+				return;
+			}
+			// Under the OptionsMenu that created it (ShowMenu), back returns there.
 			OptionsMenu menu = transform.parent.GetComponent (typeof(OptionsMenu)) as OptionsMenu;
 			menu.OnCloseMenu ();
 			// Detached before Destroy, which only takes effect at the end of the frame, so the
@@ -169,9 +173,9 @@ public class LanguageSelection : MonoBehaviour {
 	 * Method to refresh the buttons strings
 	 */
 	private void ReloadLanguages(){
-		// One entry per enum name; the enum values are assumed to run from zero with no gaps so
-		// they can be used as indices.
-		int numLanguages = LanguageManager.Languages.GetNames(typeof(LanguageManager.Languages)).Length;
+		// One entry per language; the enum values run from zero with no gaps so they can be used as
+		// indices.
+		int numLanguages = (int)LanguageManager.Languages.Size;
 		
 		mButtonsString = new string[numLanguages];
 		mBoolValues = new bool[numLanguages];

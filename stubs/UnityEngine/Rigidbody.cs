@@ -9,7 +9,19 @@ namespace UnityEngine
 		public float angularDrag = 0.05f;
 		public float mass = 1;
 		public bool useGravity = true;
-		public bool isKinematic;
+		bool kinematic;
+
+		// As in Unity, a body made kinematic loses its velocity and angular velocity.
+		public bool isKinematic
+		{
+			get { return kinematic; }
+			set
+			{
+				if (value)
+					velocity = angularVelocity = Vector3.zero;
+				kinematic = value;
+			}
+		}
 
 		// Accumulated until the next physics step: acceleration and instant velocity change.
 		internal Vector3 accel, deltaV, angAccel, deltaW;

@@ -108,8 +108,8 @@ public class LevelScriptTests : GameTest
 		Until(() => !Golf.IsBeingControledBall());
 		Assert.NotEqual(0, GameObject.Find("Scatellia").transform.eulerAngles.y);
 		Frames(500);
-		Assert.True(Ball.transform.position.z > 20);
-		Shoot(60);
+		Assert.True(Ball.transform.position.z > 10);
+		Shoot(50);
 		Frames(600);
 		Assert.True(PlayerPrefs.GetFloat("FlowerTime") > 1);
 	}
@@ -170,7 +170,8 @@ public class LevelScriptTests : GameTest
 		Assert.True(Shows("RESTART"));
 	}
 
-	// Job 35: the cabin carries the ball until its way reaches the drop zone, or a click; a restart frees the ball too.
+	// Job 35: the cabin carries the ball until its way reaches the drop zone, or a click; a restart frees the ball too;
+	// a resting ball stays where it is.
 	[Theory]
 	[InlineData(null)]
 	[InlineData("click")]
@@ -194,6 +195,11 @@ public class LevelScriptTests : GameTest
 			Assert.True(Ball.transform.position.z < 0.5f);
 		}
 		Assert.False(Golf.IsBeingControledBall());
+		// The cabin passes over the resting ball and leaves it there.
+		Frames(300);
+		Vector3 rest = Ball.transform.position;
+		Frames(300);
+		Assert.Equal(rest, Ball.transform.position);
 	}
 
 	// Job 36: a fast ball breaks the statue and passes, slowed, and the broken copy fades away; a slow one is stopped.

@@ -131,7 +131,8 @@ public class MenuTests : GameTest
 		Assert.True(Shows("PLAY"));
 	}
 
-	// Job 8: the flag and the language menu switch every text; the choice outlives a restart.
+	// Job 8: the flag and the language menu switch every text; the choice outlives a restart; the menu lists the two
+	// languages and, opened by the GameManager, goes back to the main menu.
 	[Fact]
 	public void LanguageChoiceSwitchesTextsAndOutlivesARestart()
 	{
@@ -155,6 +156,10 @@ public class MenuTests : GameTest
 			Click("INGLÉS");
 			Assert.Equal("en", PlayerPrefs.GetString("language"));
 			Assert.True(Shows("ENGLISH") && Shows("SPANISH"));
+			Assert.False(Shows("SIZE"));
+			Back();
+			Assert.True(Has("MainMenu"));
+			Assert.False(Has("LanguageSelection"));
 		}
 		finally
 		{
@@ -179,7 +184,8 @@ public class MenuTests : GameTest
 		Assert.True(Shows("Team"));
 	}
 
-	// Job 10: the credits roll with their own music; back brings the menu music back.
+	// Job 10: the credits roll with their own music; back brings the menu music back, and, when the GameManager opened
+	// them, the main menu.
 	[Fact]
 	public void CreditsPlayTheirMusicAndBackRestoresIt()
 	{
@@ -195,6 +201,11 @@ public class MenuTests : GameTest
 		Back();
 		Assert.Equal("MenuMusic", music.clip.name);
 		Assert.False(Shows("Team"));
+		Manager.GoToCreditsScreen();
+		Frames(2);
+		Back();
+		Assert.True(Has("MainMenu"));
+		Assert.Equal("MenuMusic", music.clip.name);
 	}
 
 	// Job 11: the developers menu resets data and goes back.

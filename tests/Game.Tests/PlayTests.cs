@@ -121,7 +121,7 @@ public class PlayTests : GameTest
 		Assert.IsType<Standby>(PlayerPose);
 	}
 
-	// Job 18: the tenth shot without sinking loses the hole: lose pose, score card with no score; MENU leaves.
+	// Job 18: the tenth shot without sinking loses the hole: lose pose at the end trigger, score card with no score; MENU leaves.
 	[Fact]
 	public void TooManyShotsLoseTheHole()
 	{
@@ -132,6 +132,7 @@ public class PlayTests : GameTest
 			Frames(300);
 		}
 		Assert.IsType<Losing>(PlayerPose);
+		Near(Vector3.zero, Player.transform.position);
 		Frames(300);
 		Assert.True(Shows("8 over par"));
 		Assert.Equal(0, PlayerPrefs.GetInt("MarkForLevelGnom'o'rama"));
@@ -157,6 +158,10 @@ public class PlayTests : GameTest
 		Assert.DoesNotContain(StandIn.Drawn, r => r.Text.Contains("goes back to where it last stopped"));
 		Assert.True(Shows("1/3"));
 		Assert.True(Manager.ShouldTimeMeassure());
+		// The reset leaves no speed behind: a short straight shot goes straight.
+		Shoot(30);
+		Frames(300);
+		Near(new Vector3(0, 0.5f, 1.1f), Ball.transform.position, 0.2f);
 	}
 
 	// Job 20: the pause button stops time and shows the pause menu; options open over it; continue; main menu.
@@ -225,16 +230,20 @@ public class PlayTests : GameTest
 		}
 	}
 
-	// Job 22: a campaign plays its 5 holes in a row; the result (best par and time) is saved and its score view shown.
+	// Job 22: a campaign plays its 5 holes in a row; the result (best par and time) is saved, sent as a signed-in
+	// player's best-par stat, and its score view shown.
 	[Fact]
 	public void ACampaignPlaysFiveHolesAndSavesItsResult()
 	{
+		Kongregate.isConnected = true;
+		Kongregate.isGuest = false;
 		PlayHole("CAMPAIGN", 148, 200);
 		Assert.Equal("LevelSoundNormal", Level.audio.clip.name);
 		int shots;
 		float time;
 		PlayCampaign(out shots, out time);
 		Assert.Equal(shots - 21, PlayerPrefs.GetInt("CampaignParUnFair Beginner"));
+		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, int>("BestParForUFBeginner", 50 - (shots - 21)), Kongregate.SubmittedStats);
 		Assert.Equal(time, PlayerPrefs.GetFloat("CampaignTimeUnFair Beginner"), 3);
 		Assert.True(Shows("UnFair Beginner") && Shows("Best par: " + (shots - 21)));
 	}
