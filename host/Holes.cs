@@ -21,7 +21,7 @@ public static class Holes
 			fx.Speed = 20;
 			SimpleHarmonicMotion sway = Scenes.Add<SimpleHarmonicMotion>(Scenes.Obj("Vine", level, new Vector3(0, 3, 6)));
 			sway.MainMovementAmplitude = 1;
-			sway.MainMovementFrecuency = 1000;
+			sway.MainMovementFrecuency = 0.5f;
 			sway.MainMovementDirectorVector = new Vector3(1, 0, 0);
 			break;
 		case 5:
@@ -94,7 +94,7 @@ public static class Holes
 			Scenes.Add<BigWheelCabin>(cabin);
 			SimpleHarmonicMotion wheel = Scenes.Add<SimpleHarmonicMotion>(cabin);
 			wheel.MainMovementAmplitude = 5;
-			wheel.MainMovementFrecuency = 500;
+			wheel.MainMovementFrecuency = 0.25f;
 			wheel.MainMovementDirectorVector = Vector3.forward;
 			GameObject drop = Scenes.Obj("DropDown", level, new Vector3(0, 0.5f, 9.8f));
 			Scenes.Collider<BoxCollider>(drop, new Vector3(2, 2, 0.6f), true);

@@ -325,7 +325,7 @@ public static class Scenes
 		Wall(level, new Vector3(0, 1, 40.5f), new Vector3(14, 2, 1));
 		Wall(level, new Vector3(0, 1, -10.5f), new Vector3(14, 2, 1));
 		GameObject water = Obj("Water", level.transform, new Vector3(14, -1, 15));
-		Collider<BoxCollider>(water, new Vector3(16, 1, 50), false).material = new PhysicMaterial("agua");
+		Collider<BoxCollider>(water, new Vector3(16, 1, 50), false).sharedMaterial = new PhysicMaterial("agua");
 		foreach (float x in new float[] { -14, 29 })
 		{
 			GameObject outside = Obj("OutOfLevel", level.transform, new Vector3(x, -2, 15));

@@ -240,7 +240,7 @@ public class AchievementsManager : MonoBehaviour
 	public bool TestAchievement8()
 	{
 		// Goliath ha sido destruido por todos los lados en el mismo nivel y ha tirado < 10 bolas en este
-		return mGoliathBreaks == 7 && mLastLevelShotsDone <= 9;
+		return mGoliathBreaks == 7 && mManager.GetShots() <= 9;
 	}
 	
 	public bool TestAchievement9()

@@ -144,6 +144,7 @@ public class CameraControls : MonoBehaviour {
 				Distance -= 10;
 			}			
 		}
+		Distance = Mathf.Clamp(Distance, DistanceMin, DistanceMax);
 		
 		// While input is paused the camera does not move, but the distance keys above still take
 		// effect.
@@ -296,6 +297,8 @@ public class CameraControls : MonoBehaviour {
 			mInertiaForce.y = (Mathf.Abs(mInertiaForce.y) > MinSpeedForInertia) ? mInertiaForce.y : 0.0f;
 		}
 		
+		// Inertia moves the camera only once the button is released.
+		mMakeInertia = !Input.GetMouseButton(Botao);
 		PerformCameraInertia();
 	}
 

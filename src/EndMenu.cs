@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EndMenu : MonoBehaviour {
 	
-	int NextLevel;
+	public int NextLevel;
 	
 	public void OnGUI()
 	{

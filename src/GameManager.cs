@@ -1081,11 +1081,13 @@ public class GameManager : MonoBehaviour {
 		{
 			case MenuState.LevelLoading:
 				// Waits a number of frames so OnGUI can draw the loading texture before the
-				// blocking LoadLevel. The counter is never reset here, so after the first load
-				// later loads can skip the wait.
+				// blocking LoadLevel; the count starts again for the next load.
 				if(++mTicksWhileShowingLoadScreen >= TicksForShowLoadScreen &&					
 					Application.CanStreamedLevelBeLoaded(mLevelToLoad))
+				{
+					mTicksWhileShowingLoadScreen = 0;
 					Application.LoadLevel(mLevelToLoad);
+				}
 			break;
 			case MenuState.InGame:
 				if(!mPause)

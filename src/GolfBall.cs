@@ -130,7 +130,7 @@ public class GolfBall : MonoBehaviour {
 			if (Physics.Raycast(mPhysicalBall.transform.position, new Vector3(0,-1,0), out groundHit, Mathf.Infinity, LayerForShadow))
 			{
 				PhysicMaterial material = groundHit.collider.material;
-				if (!material.name.ToLower().Equals("agua"))
+				if (material.name.ToLower().IndexOf("agua") != 0)
 				{
 	        		groundIsNoWater = true;
 				}
@@ -377,6 +377,7 @@ public class GolfBall : MonoBehaviour {
 			}
 			
 			mIsOnFloor = true;
+			mIsOnWater = false;
 		}
 		else
 		{

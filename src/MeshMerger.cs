@@ -26,8 +26,8 @@ public class MeshMerger : MonoBehaviour
 			}
 		}
 		
-		// Normals and uvs are counted apart from vertices because a source mesh may lack them, so
-		// the arrays can be shorter than the vertex array.
+		// A source mesh may lack normals or uvs; the merged arrays still hold one a vertex, with zeros
+		// where a mesh has none, so each stays beside its vertex.
 		int verticeCount = 0, normalsCount = 0, indiceCount = 0, uvsCount = 0;
 		// Count vertices and triangles of found mesh filters
 		foreach(MeshFilter meshFilter in meshFilters)
@@ -45,13 +45,13 @@ public class MeshMerger : MonoBehaviour
 		}
 		
 		Vector3[] vertices = new Vector3[verticeCount];
-		Vector3[] normals = new Vector3[normalsCount];
+		Vector3[] normals = new Vector3[verticeCount];
 		Transform[] transforms = new Transform[meshFilters.Length];
 		Matrix4x4[] bindPoses = new Matrix4x4[meshFilters.Length];
 		BoneWeight[] boneWeights = new BoneWeight[verticeCount];
 		int[] indices = new int[indiceCount];
 		
-		Vector2[] uvs = new Vector2[uvsCount];
+		Vector2[] uvs = new Vector2[verticeCount];
 		
 		//Combine meshes
 		int currentVertex = 0, currentIndice = 0, boneIndex = 0,currentNormals=0,currentUvs=0;
@@ -88,6 +88,7 @@ public class MeshMerger : MonoBehaviour
 			}
 
 			boneIndex++;
+			currentNormals = currentUvs = currentVertex;
 
 			// Get the renderer in order to disable it.
 			MeshRenderer meshRenderer = meshFilter.gameObject.GetComponent(typeof(MeshRenderer)) as MeshRenderer;
@@ -107,7 +108,11 @@ public class MeshMerger : MonoBehaviour
 		skMesh.triangles = indices;
 		skMesh.bindposes = bindPoses;
 		
-		// Add the skinned mesh renderer
+		// Add the skinned mesh renderer, in place of a renderer on this object itself (its mesh is merged above)
+		if (renderer)
+		{
+			DestroyImmediate(renderer);
+		}
 		SkinnedMeshRenderer meshRendererDest = gameObject.AddComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer;
 		meshRendererDest.sharedMesh = skMesh;
 		// Bones of the skinned mesh renderer

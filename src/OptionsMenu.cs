@@ -254,7 +254,7 @@ public class OptionsMenu : MonoBehaviour {
 		r.y *= yRelation;
 		r.width *= xRelation;
 		r.height *= yRelation;
-		// Changes the shared style; it is restored only if the frame reaches the end of OnGUI.
+		// Changes the shared style; it is restored below, and before the early return on closing.
 		mLabelStyle.alignment = TextAnchor.MiddleCenter;
 		
 		textLabelPosition.x *= xRelation;
@@ -314,7 +314,7 @@ public class OptionsMenu : MonoBehaviour {
 			transform.parent.SendMessage("OnCloseOptions", null, SendMessageOptions.DontRequireReceiver);
 			transform.parent = null;
 			Destroy(gameObject);
-			// Returns early, so the label alignment is not restored on the closing frame.
+			mLabelStyle.alignment = alignment;
 			return;
 		}
 
@@ -332,7 +332,7 @@ public class OptionsMenu : MonoBehaviour {
 			foreach(Object obj in mMusicObjects){
 				Music music = (Music) obj;
 				//if music object is not destroyed
-				if(music.gameObject){
+				if(music){
 					music.ChangeVolume(mMusicVolume);
 				}
 			}

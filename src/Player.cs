@@ -90,8 +90,8 @@ public class Player : MonoBehaviour {
 				//if the material of the hit object is water, fail the cast because the shadow with reflections
 				//is awesome and we don't want to break it
 				var material   = hit.collider.material;
-				// A hit on the "agua" physic material hides the shadow.
-				if(!material.name.ToLower().Equals("agua")) {
+				// A hit on the "agua" physic material (its instance is named "agua (Instance)") hides the shadow.
+				if(material.name.ToLower().IndexOf("agua") != 0) {
 					castOnFloor    = true;
 				}
 			}

@@ -490,12 +490,11 @@ public partial class ScoreView : MonoBehaviour
 			
 			Rect Aux2 = Offsetposition;
 			
-			Aux2.x += CampaignDataOffset.x;
-			Aux2.y += CampaignDataOffset.y;
+			Aux2.x += CampaignDataOffset.x * xRelation;
+			Aux2.y += CampaignDataOffset.y * yRelation;
 			
 			Rect Aux3 = Aux2;
-			// This offset is not scaled by xRelation, unlike the same place in time attack.
-			Aux3.x += 220; 
+			Aux3.x += 220 * xRelation; 
 			
 			string name = c.Name;
 			int par = c.BestPar;

@@ -29,16 +29,15 @@ public class SimpleHarmonicMotion : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		//the formula of \a x*sin(w*t*2*pi) sets the amplitute in x and the frecuency w in the variable t.
-		//a factor of 1/1000 is added to translate milliseconds to Herz.
+		//the formula of \a x*sin(w*t*2*pi) sets the amplitute in x and the frecuency w (oscillations by second)
+		//in the variable t (seconds).
 		mMainMovementVector = MainMovementDirectorVector.normalized*
 		                      (MainMovementAmplitude/2)*
-			                   Mathf.Sin(TimeOffset + Time.fixedTime*Mathf.PI*(MainMovementFrecuency/1000));
-		// Noise has no phase offset and no pi factor, so the same NoiseFrecuency gives a slower
-		// oscillation than the main movement.
+			                   Mathf.Sin(TimeOffset + Time.fixedTime*2*Mathf.PI*MainMovementFrecuency);
+		// Noise has no phase offset.
 		mNoiseMovementVector = NoiseMovementDirectorVector.normalized*
 		                       NoiseAmplitude*
-			                   Mathf.Cos(Time.fixedTime*(NoiseFrecuency/1000));
+			                   Mathf.Cos(Time.fixedTime*2*Mathf.PI*NoiseFrecuency);
 		
 		// Offsets are added to the position captured in Start, so they never build up frame by
 		// frame.

@@ -107,6 +107,12 @@ public class StateManager : MonoBehaviour
 			//Enable the new state
 			mCurrentState = newState;
 
+			//None, or a state not found, has nothing to enable
+			if (!mStateComponents[(int)mCurrentState])
+			{
+				return;
+			}
+
 			//Make sure the next state is enabled
 			mStateComponents[(int)mCurrentState].enabled = true;
 

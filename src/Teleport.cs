@@ -92,7 +92,7 @@ public class Teleport : MonoBehaviour
 		}
 
 		Vector3 distance = mBall.position - transform.position;
-		if (distance.sqrMagnitude <= RadiusToTeleport*RadiusToTeleport)
+		if (DestinationTransform && distance.sqrMagnitude <= RadiusToTeleport*RadiusToTeleport)
 		{
 			// Zeroing velocities keeps the ball from carrying its approach momentum to the
 			// destination.

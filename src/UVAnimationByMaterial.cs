@@ -52,13 +52,13 @@ public class UVAnimationByMaterial : MonoBehaviour {
 				if(mOffsets[count].x > 1) {
 					mOffsets[count].x -=(int)mOffsets[count].x;
 				} else if (mOffsets[count].x < 0) {
-					mOffsets[count].x = 1 - Mathf.Abs(mOffsets[count].x + (int)mOffsets[count].x);
+					mOffsets[count].x = 1 - Mathf.Abs(mOffsets[count].x - (int)mOffsets[count].x);
 				}
 				
 				if(mOffsets[count].y > 1) {
 					mOffsets[count].y -=(int)mOffsets[count].y;
 				} else if (mOffsets[count].y < 0) {
-					mOffsets[count].y = 1 - Mathf.Abs(mOffsets[count].y + (int)mOffsets[count].y);
+					mOffsets[count].y = 1 - Mathf.Abs(mOffsets[count].y - (int)mOffsets[count].y);
 				}
 				
 				// Any value still out of range after wrapping snaps to 0.

@@ -13,12 +13,23 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		internal PhysicMaterial mat;
+		bool mInstanced;
 
-		// As in Unity, a collider without a material hands out its own default instance.
+		// The material as the editor assigns it.
+		public PhysicMaterial sharedMaterial { get { return mat; } set { mat = value; mInstanced = false; } }
+
+		// As in Unity, reading material gives this collider its own copy, named "<name> (Instance)" ("Default
+		// (Instance)" without one); a material set here is its own already.
 		public PhysicMaterial material
 		{
-			get { if (mat == null) mat = new PhysicMaterial("Default (Instance)"); return mat; }
-			set { mat = value; }
+			get
+			{
+				if (!mInstanced)
+					mat = new PhysicMaterial((mat == null ? "Default" : mat.name) + " (Instance)") { bounciness = mat == null ? 0 : mat.bounciness };
+				mInstanced = true;
+				return mat;
+			}
+			set { mat = value; mInstanced = true; }
 		}
 
 		// The Rigidbody on this object or the nearest parent.

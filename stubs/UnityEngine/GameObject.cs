@@ -133,6 +133,9 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			// As in Unity, an object holds one Renderer: a second is refused.
+			if (typeof(Renderer).IsAssignableFrom(type) && renderer != null)
+				return null;
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);

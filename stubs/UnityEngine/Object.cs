@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Object, with Destroy, Instantiate (a deep copy that remaps references inside the copied tree) and Unity's null rules.
+// Stand-in for the Unity engine: Object, with Destroy, DestroyImmediate, Instantiate (a deep copy that remaps references inside the copied tree) and Unity's null rules.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,6 +29,7 @@ namespace UnityEngine
 
 		// Destroyed at the end of the frame, as Unity does.
 		public static void Destroy(Object o) { if (!IsNull(o)) StandIn.destroyQueue.Add(o); }
+		public static void DestroyImmediate(Object o) { if (!IsNull(o)) StandIn.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);

@@ -231,7 +231,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void DestroyNow(Object o)
+		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed)
 				return;

@@ -71,7 +71,6 @@ public class LevelScriptTests : GameTest
 	public void MushroomBouncesTheBall()
 	{
 		Hole(4);
-		Vector3 vine = GameObject.Find("Vine").transform.position;
 		Shoot(80);
 		Until(() => Ball.rigidbody.velocity.z < 0);
 		Frames(3);
@@ -79,7 +78,11 @@ public class LevelScriptTests : GameTest
 		Frames(300);
 		Assert.True(Ball.transform.position.z < 5);
 		Assert.False(Achievements.TestAchievement9());
-		Assert.NotEqual(vine, GameObject.Find("Vine").transform.position);
+		// Half a second apart at half a swing a second, the vine is once near its full reach from x 0.
+		float reach = 0;
+		for (int i = 0; i < 4; ++i, Frames(30))
+			reach = Mathf.Max(reach, Mathf.Abs(GameObject.Find("Vine").transform.position.x));
+		Assert.InRange(reach, 0.35f, 0.5f);
 	}
 
 	// Job 29: the mole, up when the ball comes, blocks it and is noted.
@@ -218,6 +221,24 @@ public class LevelScriptTests : GameTest
 		Assert.Null(GameObject.Find("GoliathBroken(Clone)"));
 	}
 
+	// Job 36: seven breaks earn the achievement while at most nine shots are taken.
+	[Fact]
+	public void SevenBreaksCountWithinNineShots()
+	{
+		Hole(14);
+		for (int i = 0; i < 9; ++i)
+		{
+			Shoot(26);
+			Frames(300);
+		}
+		for (int i = 0; i < 7; ++i)
+			Achievements.AddGoliathBreak();
+		Assert.True(Achievements.TestAchievement8());
+		Shoot(26);
+		Frames(5);
+		Assert.False(Achievements.TestAchievement8());
+	}
+
 	// Job 37: the switch lights the lamp, textures scroll; meshes merge and the windmill spins faster.
 	[Fact]
 	public void LightTexturesMeshesAndAnimationSpeed()
@@ -235,6 +256,18 @@ public class LevelScriptTests : GameTest
 		Assert.Equal(8, fence.sharedMesh.vertices.Length);
 		Assert.Equal(2, fence.bones.Length);
 		Assert.False(GameObject.Find("Board1").renderer.enabled);
+		// A merger with a mesh of its own without normals and uvs, and a piece with them: the skinned renderer replaces
+		// the merger's own, and the normals and uvs stay beside their vertices.
+		GameObject merger = new GameObject("Merger"), piece = Scenes.Obj("Piece", merger.transform, Vector3.zero);
+		Scenes.Add<MeshRenderer>(merger);
+		Scenes.Add<MeshFilter>(merger).mesh = new Mesh { vertices = new Vector3[3], triangles = new int[] { 0, 1, 2 } };
+		Scenes.Add<MeshRenderer>(piece);
+		Scenes.Add<MeshFilter>(piece).mesh = new Mesh { vertices = new Vector3[3], normals = new Vector3[] { Vector3.up, Vector3.up, Vector3.up }, uv = new Vector2[3], triangles = new int[] { 0, 1, 2 } };
+		Scenes.Add<MeshMerger>(merger).meshFilters = new MeshFilter[0];
+		Frames(1);
+		Mesh mesh = ((SkinnedMeshRenderer)merger.renderer).sharedMesh;
+		Assert.Equal(Vector3.up, mesh.normals[3]);
+		Assert.Equal(6, mesh.uv.Length);
 		AnimationState spin = GameObject.Find("Blades").animation["Spin"];
 		float time = spin.time;
 		Frames(60);
@@ -291,19 +324,23 @@ public class LevelScriptTests : GameTest
 		Assert.True(Ball.rigidbody.isKinematic);
 	}
 
-	// Job 40: EndMenu (placed by no scene) restarts the hole from the start.
+	// Job 40: EndMenu (placed by no scene) restarts the hole from the start, and loads the next level it is given.
 	[Fact]
 	public void EndMenuRestartsTheHole()
 	{
 		Hole(3);
 		Shoot(80);
 		Frames(400);
-		Scenes.Add<EndMenu>(new GameObject("EndMenu"));
+		EndMenu menu = Scenes.Add<EndMenu>(new GameObject("EndMenu"));
 		Frames(1);
 		Click("Restart Level");
 		Frames(60);
 		Assert.Equal(0, Manager.GetShots());
 		Assert.True(Ball.transform.position.z < 0.5f);
+		menu.NextLevel = 4;
+		Click("Next level");
+		Frames(2);
+		Assert.Equal(4, Application.loadedLevel);
 	}
 
 	// Job 40: ColorChangeGUI (placed by no scene) keeps its text's colour, and turns itself off without a GUIText.

@@ -74,9 +74,13 @@ public class PlayTests : GameTest
 		Assert.Equal(1, Manager.GetShots());
 		Assert.True(Shows("1/3"));
 		Near(CharacterPosition, Player.transform.position);
+		// The None state leaves no state active.
+		((StateManager)Player.GetComponent(typeof(StateManager))).ChangeState(StateManager.EPlayerStates.None);
+		Assert.Null(PlayerPose);
 	}
 
-	// Job 16: a right-drag orbits the camera by the saved sensitivity; shift and - zooms in; after a shot it faces the cup again.
+	// Job 16: a right-drag orbits the camera by the saved sensitivity; shift and - zooms in, - alone down to the least distance;
+	// after a shot it faces the cup again.
 	[Fact]
 	public void TheCameraOrbitsBySensitivityAndZooms()
 	{
@@ -91,6 +95,9 @@ public class PlayTests : GameTest
 		StandIn.PressKey("minus");
 		Frames(2);
 		Assert.Equal(8f, Vector3.Distance(cam.position, target.position), 2);
+		StandIn.PressKey("minus");
+		Frames(2);
+		Assert.Equal(5f, Vector3.Distance(cam.position, target.position), 2);
 		Shoot(50);
 		Frames(600);
 		Vector3 toCup = GameObject.Find("G_Hole").transform.position - Ball.transform.position, look = cam.forward;
@@ -150,7 +157,11 @@ public class PlayTests : GameTest
 		PlayHole("SINGLE HOLE");
 		Vector2 ball = BallOnScreen();
 		Program.Drag(ball.x, ball.y, ball.x + pull, ball.y, 0);
-		Frames(400);
+		Frames(200);
+		// Over the water (the shot to the right) the ball casts no shadow.
+		if (pull < 0)
+			Assert.False(GameObject.FindWithTag("Main Ball").transform.Find("Shadow").renderer.enabled);
+		Frames(200);
 		Near(new Vector3(0, 0.6f, 0), Ball.transform.position);
 		Assert.Contains(StandIn.Drawn, r => r.Text.Contains("goes back to where it last stopped"));
 		Assert.False(Shows("1/3"));
