@@ -28,14 +28,12 @@ public class MeshMerger : MonoBehaviour
 		
 		// A source mesh may lack normals or uvs; the merged arrays still hold one a vertex, with zeros
 		// where a mesh has none, so each stays beside its vertex.
-		int verticeCount = 0, normalsCount = 0, indiceCount = 0, uvsCount = 0;
+		int verticeCount = 0, indiceCount = 0;
 		// Count vertices and triangles of found mesh filters
 		foreach(MeshFilter meshFilter in meshFilters)
 		{
 			verticeCount += meshFilter.mesh.vertices.Length;
-			normalsCount += meshFilter.mesh.normals.Length;
 			indiceCount += meshFilter.mesh.triangles.Length;
-			uvsCount += meshFilter.mesh.uv.Length;
 			// Only the first renderer's material is used for the whole merged mesh when none is
 			// set.
 			if(material == null)
