@@ -27,7 +27,7 @@ public class AmbientSound : MonoBehaviour {
 			GameObject manager = GameObject.FindWithTag("GameManager");
 			if (manager) 
 			{
-				mManager = (GameManager)((object) manager.GetComponent(typeof(GameManager)));
+				mManager = (GameManager)manager.GetComponent(typeof(GameManager));
 			}
 		}
 	}
@@ -40,7 +40,7 @@ public class AmbientSound : MonoBehaviour {
 			GameObject manager = GameObject.FindWithTag("GameManager");
 			if (manager) 
 			{
-				mManager = (GameManager)((object) manager.GetComponent(typeof(GameManager)));
+				mManager = (GameManager)manager.GetComponent(typeof(GameManager));
 			}
 		}
 		

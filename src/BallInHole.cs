@@ -20,7 +20,7 @@ public class BallInHole : MonoBehaviour
 		if (mBall && other == mBall.collider)
 		{
 			var levelManager = GameObject.FindWithTag("LevelScripts");
-			var levelState = ((LevelStates)((object) levelManager.GetComponent(typeof(LevelStates))));
+			var levelState = (LevelStates)levelManager.GetComponent(typeof(LevelStates));
 			levelState.ChangeState(LevelStates.ELevelState.BallInHole);
 		}
 	}

@@ -386,7 +386,7 @@ public class Credits : MonoBehaviour
 			return;
 		}
 		// Under an OptionsMenu, which is told the menu has closed.
-		OptionsMenu menuOptions = (OptionsMenu)transform.parent.GetComponent(typeof(OptionsMenu)) as OptionsMenu;
+		OptionsMenu menuOptions = transform.parent.GetComponent(typeof(OptionsMenu)) as OptionsMenu;
 		menuOptions.OnCloseMenu();
 		
 		transform.parent = null;

@@ -1153,7 +1153,7 @@ public class GameManager : MonoBehaviour {
 		float w = BallRectWidth / 2;
 		float h = BallRectHeight / 2;	
 		
-		Rect r = new Rect(mCenter.x - w, mCenter.y + +h, BallRectWidth, BallRectHeight);		
+		Rect r = new Rect(mCenter.x - w, mCenter.y + h, BallRectWidth, BallRectHeight);		
 		// Screen points have y up while GUI rects have y down, so y is flipped. Example: centre y
 		// 200 and half height 25 on a 480 high screen gives 480 - 225 = 255.
 		r.y = Screen.height - r.y;

@@ -699,7 +699,7 @@ public partial class LevelStates : MonoBehaviour {
 		this.mManager.SetTimeMeassure (false);
 
 		GameObject cosas = GameObject.FindWithTag ("Menus");
-		InGameMenu menu = (Behaviour)cosas.GetComponent (typeof(InGameMenu)) as InGameMenu;
+		InGameMenu menu = cosas.GetComponent (typeof(InGameMenu)) as InGameMenu;
 		menu.enabled = false;
 
 		this.mIntroDone = true;
@@ -731,7 +731,7 @@ public partial class LevelStates : MonoBehaviour {
 
 		//Hide options menu!!
 		GameObject menusObject = GameObject.FindWithTag ("Menus");
-		InGameMenu menu = (Behaviour)menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
+		InGameMenu menu = menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
 		menu.enabled = false;
 	}
 
@@ -892,7 +892,7 @@ public partial class LevelStates : MonoBehaviour {
 
 		//Show options menu again.
 		GameObject menusObject = GameObject.FindWithTag ("Menus");
-		InGameMenu menu = (Behaviour)menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
+		InGameMenu menu = menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
 		menu.enabled = true;
 		this.mAlreadyShowedTutorial = true;
 	}
@@ -904,7 +904,7 @@ public partial class LevelStates : MonoBehaviour {
 
 		//Show options menu again.
 		GameObject menusObject = GameObject.FindWithTag ("Menus");
-		InGameMenu menu = (Behaviour)menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
+		InGameMenu menu = menusObject.GetComponent (typeof(InGameMenu)) as InGameMenu;
 		menu.enabled = true;
 	}
 

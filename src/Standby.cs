@@ -213,7 +213,7 @@ public class Standby : PlayerState
 		{
 			// The shot is opposite the drag vector, so pulling away from the ball sends it the
 			// other way; mPower is already 0..1 here.
-			Vector3 shot = (Vector3)(-mShotDirection * mPower * MaxForce);
+			Vector3 shot = -mShotDirection * mPower * MaxForce;
 			
 			Shooting shootingState = (Shooting)GetComponent(typeof(Shooting));  // Get the shooting state
 			// SetData must come before ChangeState so the Shooting state has its data when it is

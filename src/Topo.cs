@@ -108,7 +108,7 @@ public class Topo : MonoBehaviour {
 		GameObject manager = GameObject.FindWithTag("GameManager");
 		if (manager) 
 		{
-			mManager = (GameManager)((object) manager.GetComponent(typeof(GameManager)));
+			mManager = (GameManager)manager.GetComponent(typeof(GameManager));
 		}
 	}
 
@@ -164,13 +164,13 @@ public class Topo : MonoBehaviour {
 			GameObject manager = GameObject.FindWithTag("GameManager");
 			if (manager) 
 			{
-				mManager = (GameManager)((object) manager.GetComponent(typeof(GameManager)));
+				mManager = (GameManager)manager.GetComponent(typeof(GameManager));
 			}
 		}
 
 		// Assumes a GameManager exists by now and carries an AchievementsManager on the same
 		// object.
-		var am = (AchievementsManager)((object) mManager.GetComponent(typeof(AchievementsManager)));
+		var am = (AchievementsManager)mManager.GetComponent(typeof(AchievementsManager));
 		am.MoleCollision();
 	}
 }
