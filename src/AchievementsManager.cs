@@ -186,26 +186,22 @@ public class AchievementsManager : MonoBehaviour
 	 */
 	public bool TestAchievement1()
 	{
-		int[] bestResults = mManager.Campaigns[0].BestLevelPar; // 0 = Campaña facil de mutant jungle
-		return TestCampaignLevelsUnderPar(bestResults);
+		return TestCampaignLevelsUnderPar(mManager.Campaigns[0].BestLevelPar); // 0 = Campaña facil de mutant jungle
 	}
 	
 	public bool TestAchievement2()
 	{
-		int[] bestResults = mManager.Campaigns[1].BestLevelPar; // 1 = Campaña dificil de mutant jungle
-		return TestCampaignLevelsUnderPar(bestResults);
+		return TestCampaignLevelsUnderPar(mManager.Campaigns[1].BestLevelPar); // 1 = Campaña dificil de mutant jungle
 	}
 	
 	public bool TestAchievement3()
 	{
-		int[] bestResults = mManager.Campaigns[2].BestLevelPar; // 2 = Campaña facil de undead fair
-		return TestCampaignLevelsUnderPar(bestResults);
+		return TestCampaignLevelsUnderPar(mManager.Campaigns[2].BestLevelPar); // 2 = Campaña facil de undead fair
 	}
 	
 	public bool TestAchievement4()
 	{
-		int[] bestResults = mManager.Campaigns[3].BestLevelPar; // 3 = Campaña dificil de undead fair
-		return TestCampaignLevelsUnderPar(bestResults);
+		return TestCampaignLevelsUnderPar(mManager.Campaigns[3].BestLevelPar); // 3 = Campaña dificil de undead fair
 	}
 	
 	public bool TestAchievement5()

@@ -92,17 +92,16 @@ public class CampaignSelection : MonoBehaviour
 	private bool DrawCampaignButton(Rect pos, GameManager.Campaign c)
 	{
 		// We need to scale the Rect by the screen resolution
-		Vector3 scale = new Vector3(pos.x*xRelation, pos.y*yRelation, 0);
+		Vector3 position = new Vector3(pos.x*xRelation, pos.y*yRelation, 0);
 		// Only the position moves into the matrix; width and height stay unscaled.
 		pos.y = 0;
 		pos.x = 0;
 	    // Config matrix
 		
 		
-			Vector3 position = scale;
 			Quaternion rotation = Quaternion.AngleAxis(0, Vector3.forward);
-			Vector3 scale2 = new Vector3(1f,1f,1f);
-			GUI.matrix = Matrix4x4.TRS(position, rotation,scale2);
+			Vector3 scale = new Vector3(1f,1f,1f);
+			GUI.matrix = Matrix4x4.TRS(position, rotation,scale);
 		
 		if (GUI.Button(pos, "      " + c.Name, mStyle))
 		{

@@ -737,10 +737,9 @@ public class GameManager : MonoBehaviour {
 
 	public void SetPriorWorld()
 	{
-		int world = (int)mWorld;
 		// Wraps backwards from the first world to UnFair; like SetNextWorld this assumes exactly
 		// two playable worlds before Size.
-		mWorld = (world == 0) ? (World.UnFair) : (mWorld - 1);
+		mWorld = (mWorld == World.MutantJungle) ? (World.UnFair) : (mWorld - 1);
 	}
 	
 	public void SetNextWorld()

@@ -654,7 +654,7 @@ public class GolfBall : MonoBehaviour {
 			Vector3 directionToFlag = flag.transform.position - logicBall.transform.position;
 			Vector3 rotation = logicBall.transform.forward;
 			//Quitamos la componente y, tiene que compensar en el eje X y Z.
-			float specialAngle = directionToFlag.y = rotation.y = 0.0f;
+			directionToFlag.y = rotation.y = 0.0f;
 			
 			directionToFlag.Normalize();
 			rotation.Normalize();

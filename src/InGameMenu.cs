@@ -227,7 +227,6 @@ public class InGameMenu : MonoBehaviour
 	{
 		// Power is shown as a whole percent. RoundToInt sends halves to even, so 42.5 becomes 42
 		// and 43.5 becomes 44.
-		float realPower = Mathf.RoundToInt(power);
-		mPower = realPower;
+		mPower = Mathf.RoundToInt(power);
 	}
 }

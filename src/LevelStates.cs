@@ -847,9 +847,8 @@ public partial class LevelStates : MonoBehaviour {
 	{
 		// Zeroes every slot first so columns beyond the six set below start at the origin.
 		for (int i = 0; i < this.mBlackboardDistances.Length;i++) {
-			float valueError = 0.0f;
-			this.mBlackboardDistances[i].y = valueError;
-			this.mBlackboardDistances[i].x = valueError;
+			this.mBlackboardDistances[i].y = 0.0f;
+			this.mBlackboardDistances[i].x = 0.0f;
 		}
 
 		// Horizontal offsets of the score-card columns in 480x320 design pixels, scaled by

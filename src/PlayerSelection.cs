@@ -107,13 +107,12 @@ public partial class PlayerSelection : MonoBehaviour {
 		Vector3 originalPos = new Vector3(buttonPos.x, buttonPos.y, 0);
 		buttonPos.y = 0;
 		buttonPos.x = 0;
-		Vector3 translatePos = originalPos;
-		Quaternion rotaion = Quaternion.AngleAxis(angle, Vector3.forward);
+		Quaternion rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		Vector3 scaleFactor = new Vector3(1,1,1);
 		
 		// The button is drawn at origin 0,0 and the matrix moves and rotates it, so the rotation
 		// pivots on the button's top-left corner.
-		GUI.matrix = Matrix4x4.TRS( translatePos, rotaion, scaleFactor );
+		GUI.matrix = Matrix4x4.TRS( originalPos, rotation, scaleFactor );
 		
 		// A click returns before the matrix is reset, so OnGUI resets it after both buttons are
 		// drawn.

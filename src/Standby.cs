@@ -469,10 +469,8 @@ public class Standby : PlayerState
 		mShotDirection = mtx.MultiplyVector(to);
 		mShotDirection.y = 0.0f;
 		mShotDirection.Normalize();
-		//hitDir is going to be used by the GolfBall hit function as magnitude
-		Vector3 hitDir = mShotDirection * (MaxForce  *  mPower);
-		
-		return hitDir;
+		//The result is going to be used by the GolfBall hit function as magnitude
+		return mShotDirection * (MaxForce  *  mPower);
 
 	}
 	/// <summary>

@@ -157,9 +157,7 @@ public class TutorialManager : MonoBehaviour
 			return false;
 		}
 		
-		TutorialStepData stepToDraw = GetCurrentTutorialStep();
-		
-		return DrawTutorialStep(stepToDraw, textStyle);
+		return DrawTutorialStep(GetCurrentTutorialStep(), textStyle);
 	}
 
 

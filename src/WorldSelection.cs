@@ -60,10 +60,9 @@ public class WorldSelection : MonoBehaviour {
 	/// the placement scales, not the button size.
 	/// </summary>
 	private bool DrawWorldButton(Rect pos, string world) {
-		Vector3 p           = new Vector3(pos.x*xRelation, pos.y*yRelation, 0);
+		Vector3 translation = new Vector3(pos.x*xRelation, pos.y*yRelation, 0);
 		pos.y               = 0;
 		pos.x               = 0;
-		Vector3 translation = p;
 		Quaternion quatern  = Quaternion.AngleAxis(0, Vector3.forward);
 		Vector3 size        = new Vector3(1, 1, 1);
 		
