@@ -55,9 +55,9 @@ public class GameModeSelection : MonoBehaviour {
 		}
 		
 		//Sets the values for each button
-		buttonsString[0] = mManager.Texts().GetText("CAMPAIGN");
-		buttonsString[1] = mManager.Texts().GetText("INDIVIDUAL");
-		buttonsString[2] = mManager.Texts().GetText("TIME_ATTACK");
+		buttonsString[(int)GameModeButtons.Campaign] = mManager.Texts().GetText("CAMPAIGN");
+		buttonsString[(int)GameModeButtons.Hole1] = mManager.Texts().GetText("INDIVIDUAL");
+		buttonsString[(int)GameModeButtons.TimeAttack] = mManager.Texts().GetText("TIME_ATTACK");
 	
 		mLevelButtonsStyle = new GUIStyle(Skin.GetStyle("LevelButtons"));
 		mLevelButtonsStyle.alignment = TextAnchor.UpperLeft;

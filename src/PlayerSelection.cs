@@ -66,10 +66,10 @@ public partial class PlayerSelection : MonoBehaviour {
 			mButtonsStyle.active.textColor = FontColor;
 		}
 		
-		mCharTextures = new Texture2D[2];
+		mCharTextures = new Texture2D[(int)GameManager.PlayerCharacter.Size];
 		// Relies on enum values 0 and 1 being the two characters, in the same order used to index
 		// mCharTextures.
-		for (int i = 0; i < 2; i++) {
+		for (int i = 0; i < (int)GameManager.PlayerCharacter.Size; i++) {
 			GameManager.PlayerCharacter character = (GameManager.PlayerCharacter)i;
 			if( character == GameManager.PlayerCharacter.Zombie )
 				mCharTextures[i] = ZombieTexture;
