@@ -127,12 +127,12 @@ public class Credits : MonoBehaviour
 			}
 		}
 
-		GameObject m = GameObject.Find("Music");
-		if(m == null) m = GameObject.Find("LevelScripts");
+		GameObject music = GameObject.Find("Music");
+		if(music == null) music = GameObject.Find("LevelScripts");
 		// Keeps the playing clip so CloseScreen can bring it back.
-		mLastMusic = m.audio.clip;
-		m.audio.clip = MusicForCredits;
-		m.audio.Play();
+		mLastMusic = music.audio.clip;
+		music.audio.clip = MusicForCredits;
+		music.audio.Play();
 	}
 	
 	void Update () 
@@ -374,10 +374,10 @@ public class Credits : MonoBehaviour
 	void CloseScreen()
 	{
 		GUI.skin = mLastSkin;
-		GameObject m = GameObject.Find("Music");
-		if(m == null) m = GameObject.Find("LevelScripts");
-		m.audio.clip = mLastMusic;
-		m.audio.Play();
+		GameObject music = GameObject.Find("Music");
+		if(music == null) music = GameObject.Find("LevelScripts");
+		music.audio.clip = mLastMusic;
+		music.audio.Play();
 
 		// Opened by the GameManager, with no options menu above it: back to the main menu.
 		if(transform.parent == null)

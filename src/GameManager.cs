@@ -1327,8 +1327,8 @@ public class GameManager : MonoBehaviour {
 			{				
 				GameObject music = GameObject.Find("Music");
 				
-				Object movement = Instantiate(this.MainMenu, Vector3.zero, Quaternion.identity);	
-				movement.name = "MainMenu";	
+				Object mainMenu = Instantiate(this.MainMenu, Vector3.zero, Quaternion.identity);	
+				mainMenu.name = "MainMenu";	
 				
 				// Music starts only if it is not already playing, so coming back to the menu does
 				// not restart the track.

@@ -112,7 +112,7 @@ public class GameModeSelection : MonoBehaviour {
 	/// <summary>
 	/// Returns true only on the frame the button is clicked, after the mode has been set.
 	/// </summary>
-	private bool DrawGameModeButton(Rect pos, GameModeButtons gm)
+	private bool DrawGameModeButton(Rect pos, GameModeButtons button)
 	{
 
 		Vector3 scAdjust = new Vector3(pos.x * xRelation, pos.y * yRelation, 0.0f);
@@ -120,10 +120,10 @@ public class GameModeSelection : MonoBehaviour {
 		
 		GUI.matrix= Matrix4x4.TRS(scAdjust, Quaternion.AngleAxis(0f, Vector3.forward), new Vector3(1.0f, 1.0f, 1.0f));		
 		
-		if(GUI.Button(pos,buttonsString[(int)gm], mButtonsStyle))   
+		if(GUI.Button(pos,buttonsString[(int)button], mButtonsStyle))   
 		{
 			//Set the game mode
-			switch(gm) 
+			switch(button) 
 			{
 				case GameModeButtons.Campaign:
 				mManager.SetGameMode(GameManager.TypeOfGame.Campaign);

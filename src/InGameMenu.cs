@@ -60,8 +60,8 @@ public class InGameMenu : MonoBehaviour
 		mPower = 0.0f;
 		
 		//Gets the game manager
-		GameObject mInGameMenu	=GameObject.FindWithTag("GameManager");
-		mGameManager =(GameManager) mInGameMenu.GetComponent(typeof(GameManager));
+		GameObject manager	=GameObject.FindWithTag("GameManager");
+		mGameManager =(GameManager) manager.GetComponent(typeof(GameManager));
 	}
 	
 	/// <summary>

@@ -208,12 +208,12 @@ public partial class Instructions : MonoBehaviour
 	{
 		// mMovementQueueIdx holds the oldest sample and the next slot the second oldest. For
 		// [100,110,125,145] with index 0, the added velocity is (110-100)*ScrollSpeedMultiplier.
-		float keeped = (mMovementQueueIdx + 1 < MOVEMENT_QUEUE_LENGTH)? 
+		float lastInputValue = (mMovementQueueIdx + 1 < MOVEMENT_QUEUE_LENGTH)? 
 			mMovementQueue[mMovementQueueIdx+1] : 
 				mMovementQueue[0];
 		
 		CurrentScrollVelocity += 
-			(keeped - mMovementQueue[mMovementQueueIdx]) * ScrollSpeedMultiplier;
+			(lastInputValue - mMovementQueue[mMovementQueueIdx]) * ScrollSpeedMultiplier;
 	}
 	
 	private void ChangeState(InstructionsState newState)

@@ -5,17 +5,17 @@ using UnityEngine;
 public class KeepOnBall : MonoBehaviour {
 	
 	private GameObject mPhysicBall;
-	private Vector3 mYDistance;
+	private Vector3 mOffset;
 	
 	void Start () {
 		mPhysicBall = GameObject.FindWithTag("BolaGolf");
-		mYDistance = transform.position - mPhysicBall.transform.position;
+		mOffset = transform.position - mPhysicBall.transform.position;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		Vector3 physicPos = mPhysicBall.transform.position;
 		// Keeps a fixed offset from the physical ball every frame.
-		transform.position = physicPos + mYDistance;
+		transform.position = physicPos + mOffset;
 	}
 }

@@ -89,12 +89,12 @@ public class LanguageManager : MonoBehaviour
 			
 			// A line without a tab makes IndexOf return -1 and Substring throw, so every line of
 			// the sheet, blank ones included, needs a key and a tab.
-			int tabas = line.IndexOf("\t");  //tabs separate columns
+			int tabIndex = line.IndexOf("\t");  //tabs separate columns
 			
 			//stores the key in the this section
-			var key = line.Substring(0, tabas);
+			var key = line.Substring(0, tabIndex);
 			//stores the rest of the line as the data, adding 1 to tab so it wont include the tab and wont fire off more functions like \n
-			var data = line.Substring(tabas+1);
+			var data = line.Substring(tabIndex+1);
 
 			//replaces our special characters with the equivalent
 			data = data.Replace("\\n", "\n");

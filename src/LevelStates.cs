@@ -689,8 +689,8 @@ public partial class LevelStates : MonoBehaviour {
 		////Hasta aqui son acciones del anterior intro.
 		Behaviour cameraControls = FindCamera().GetComponent(typeof(CameraControls)) as Behaviour;
 		cameraControls.enabled = true;
-		Behaviour mof = FindCamera().GetComponent(typeof(MakeObjectsTransparent)) as Behaviour;
-		mof.enabled = true;
+		Behaviour makeObjectsTransparent = FindCamera().GetComponent(typeof(MakeObjectsTransparent)) as Behaviour;
+		makeObjectsTransparent.enabled = true;
 		Behaviour cFixed = FindCamera().GetComponent(typeof(FixedCamera)) as Behaviour;
 		cFixed.enabled = false;
 
@@ -1004,9 +1004,9 @@ public partial class LevelStates : MonoBehaviour {
 		if (nLevelsPassed == nGameLevelsCampaign) {
 			// Last slot of mLevelShots is the shots-minus-par difference; it is also what
 			// mLevelPar.Length indexes below.
-			int shots = mLevelShots [mLevelShots.Length - 1];
+			int shotsOverPar = mLevelShots [mLevelShots.Length - 1];
 			// Zero is par colour, positive over par, negative under par.
-			styleToUse = shots >= 0 ? (shots <= 0 ? mParMessageStyle : mOverParMessageStyle) : mUnderParMessageStyle;
+			styleToUse = shotsOverPar >= 0 ? (shotsOverPar <= 0 ? mParMessageStyle : mOverParMessageStyle) : mUnderParMessageStyle;
 			Rect shotsPos = new Rect (x, y + 64.0f * yRelation, 30.0f * xRelation, 30.0f * yRelation);
 			GUI.Label (shotsPos, mLevelShots [mLevelPar.Length].ToString (), styleToUse);
 		}
@@ -1028,11 +1028,11 @@ public partial class LevelStates : MonoBehaviour {
 		DrawBlackboard(this.mBlackboardPos, this.BlackboardHoleIndividual);
 
 		//Par message
-		Rect rectForPara = this.mParMessageRect;
+		Rect rectForPar = this.mParMessageRect;
 
 		// Only x follows the card; the par message rect keeps its own y.
-		rectForPara.x += this.mBlackboardPos.x;
-		ParMessage (rectForPara);
+		rectForPar.x += this.mBlackboardPos.x;
+		ParMessage (rectForPar);
 		
         //Score message data
 		Rect rectForShotsScore = this.mHole1_ShotsScoreMessageRect;
@@ -1133,25 +1133,25 @@ public partial class LevelStates : MonoBehaviour {
 		int actualShots = this.mManager.GetShots ();
 		int par = this.mManager.GetParForLevel (this.LevelNumber - 1);
 		// Negative means under par, zero is par, positive is over par.
-		int shotsPlayed = actualShots - par;
+		int shotsOverPar = actualShots - par;
 
 		// Four or more under par uses the formatted "UNDER_PAR_1ARG" text with the positive count,
 		// e.g. 2 shots on par 6 gives -4 and the text is formatted with 4.
-		if (shotsPlayed < -3) {
-			this.mParMessage = string.Format (mTexts.GetText (mPossiblePar [0]), -shotsPlayed);
-		} else if (shotsPlayed > 2) {
-			this.mParMessage = string.Format (mTexts.GetText (mPossiblePar [7]), shotsPlayed);
+		if (shotsOverPar < -3) {
+			this.mParMessage = string.Format (mTexts.GetText (mPossiblePar [0]), -shotsOverPar);
+		} else if (shotsOverPar > 2) {
+			this.mParMessage = string.Format (mTexts.GetText (mPossiblePar [7]), shotsOverPar);
 		} else {
-			// Index mapping: shotsPlayed runs -3..2 here, so shotsPlayed + 4 picks entries 1..6 of
+			// Index mapping: shotsOverPar runs -3..2 here, so shotsOverPar + 4 picks entries 1..6 of
 			// mPossiblePar (-3 gives ALBATROSS, 0 gives PAR, 2 gives DBOGEY). Widening the range
 			// without resizing the array will index past its bounds.
-			this.mParMessage = mTexts.GetText (mPossiblePar [shotsPlayed + 4]);
+			this.mParMessage = mTexts.GetText (mPossiblePar [shotsOverPar + 4]);
 		}
 		
 		GUIStyle style = mParMessageStyle;
-		if (shotsPlayed < 0) {
+		if (shotsOverPar < 0) {
 			style = mUnderParMessageStyle;
-		} else if (shotsPlayed > 0) {
+		} else if (shotsOverPar > 0) {
 			style = mOverParMessageStyle;
 		} 
 
@@ -1195,8 +1195,8 @@ public partial class LevelStates : MonoBehaviour {
 
 		Behaviour cameraControls = (camera.GetComponent(typeof(CameraControls)) as Behaviour);
 		cameraControls.enabled = false;
-		Behaviour mof = (camera.GetComponent(typeof(MakeObjectsTransparent)) as Behaviour);
-		mof.enabled = false;
+		Behaviour makeObjectsTransparent = (camera.GetComponent(typeof(MakeObjectsTransparent)) as Behaviour);
+		makeObjectsTransparent.enabled = false;
 
 		Player player = prota.GetComponent(typeof(Player)) as Player;
 
@@ -1275,8 +1275,8 @@ public partial class LevelStates : MonoBehaviour {
 		}
 		if(HideGUIAtEnd) {
 			GameObject menus = GameObject.FindWithTag("Menus");
-			InGameMenu mG = (InGameMenu)menus.GetComponent(typeof(InGameMenu));
-			mG.enabled = false;
+			InGameMenu inGameMenu = (InGameMenu)menus.GetComponent(typeof(InGameMenu));
+			inGameMenu.enabled = false;
 		}
 
 		// Aki iria y seria lo ultimo, antes de poner level acabado.

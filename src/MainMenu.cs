@@ -135,38 +135,38 @@ public class MainMenu : MonoBehaviour {
 			string gameMode = mTexts.GetText("OF_LOG");
 			
 			// Modificando la matriz para rotar nuestro botón
-			Rect m = PositionForPlayButton;
+			Rect buttonRect = PositionForPlayButton;
 			// Position is scaled in the matrix and the rect is moved to the origin so the rotation
 			// turns about the button's corner.
-			Vector3 positionMatrix = new Vector3(m.x * xRelation, m.y * yRelation, 0);
-			m.y = 0;
-			m.x = 0;
+			Vector3 positionMatrix = new Vector3(buttonRect.x * xRelation, buttonRect.y * yRelation, 0);
+			buttonRect.y = 0;
+			buttonRect.x = 0;
 			// The width is deliberately not scaled while the height is, so buttons keep their
 			// authored width on every screen.
-			m.width *= 1;
-			m.height *= yRelation;
+			buttonRect.width *= 1;
+			buttonRect.height *= yRelation;
 
 			Vector3 scaleMatrix =  new Vector3(1, 1, 1);	
 			Quaternion rotationMatrix = Quaternion.AngleAxis(RotationAngleForPlayButton, Vector3.forward);
 			GUI.matrix = Matrix4x4.TRS(positionMatrix, rotationMatrix, scaleMatrix);		
 			// Dibujando los botones con la matriz modificada
-			if(GUI.Button(m, mTexts.GetText("PLAY"), mStyle)){
+			if(GUI.Button(buttonRect, mTexts.GetText("PLAY"), mStyle)){
 				// No matrix reset happens here, so the next GUI drawing starts with whatever
 				// matrix is current.
 				mManager.GoToGameModeSelection();
 			}
 	
 	
-			m = PositionForOptionsButton;
-			positionMatrix = new Vector3(m.x * xRelation, m.y * yRelation, 0);
-			m.y = 0;
-			m.x = 0;
-			m.width *= 1;
-			m.height *= yRelation;
+			buttonRect = PositionForOptionsButton;
+			positionMatrix = new Vector3(buttonRect.x * xRelation, buttonRect.y * yRelation, 0);
+			buttonRect.y = 0;
+			buttonRect.x = 0;
+			buttonRect.width *= 1;
+			buttonRect.height *= yRelation;
 
 			rotationMatrix = Quaternion.AngleAxis(RotationAngleForOptsButton, Vector3.forward);
 			GUI.matrix = Matrix4x4.TRS(positionMatrix, rotationMatrix, scaleMatrix);		
-			if(GUI.Button(m, mTexts.GetText("OPTIONS"), mStyle)){
+			if(GUI.Button(buttonRect, mTexts.GetText("OPTIONS"), mStyle)){
 				// The new screen is parented here so that it can send OnCloseOptions back when it
 				// closes.
 				mManager.CreateOptionsScreen(transform);
@@ -174,16 +174,16 @@ public class MainMenu : MonoBehaviour {
 			}
 			
 			// Same rotate-about-corner setup as the play button.
-			m = PositionForCharacterButton;
-			positionMatrix = new Vector3(m.x * xRelation, m.y * yRelation, 0);
-			m.y = 0;
-			m.x = 0;
-			m.width *= 1;
-			m.height *= yRelation;
+			buttonRect = PositionForCharacterButton;
+			positionMatrix = new Vector3(buttonRect.x * xRelation, buttonRect.y * yRelation, 0);
+			buttonRect.y = 0;
+			buttonRect.x = 0;
+			buttonRect.width *= 1;
+			buttonRect.height *= yRelation;
 			
 			rotationMatrix = Quaternion.AngleAxis(RotationAngleForCharacterButton, Vector3.forward);
 			GUI.matrix = Matrix4x4.TRS(positionMatrix, rotationMatrix, scaleMatrix);
-			if(GUI.Button(m, mTexts.GetText("PLAYER"), mStyle)){
+			if(GUI.Button(buttonRect, mTexts.GetText("PLAYER"), mStyle)){
 				mManager.GoToPlayerSelection ();
 			}
 			

@@ -164,7 +164,7 @@ public class OptionsMenu : MonoBehaviour {
 		
 		
 		// Drawing FX Volume Slider
-		float musicVolume = mMusicVolume;
+		float previousMusicVolume = mMusicVolume;
 	
 		Rect r = PositionForSliderFX;
 		r.x *= xRelation;
@@ -327,7 +327,7 @@ public class OptionsMenu : MonoBehaviour {
 		// Modificando el valor de los componentes del objeto Music, por eso se hace un FindObjectsOfTypeAll para coger todos
 		// los objetos de tipo Música, pero serán modificadas las variables internas del componente Music
 		// perteneciente a todos los GameObject con el componente Music
-		if(mMusicVolume != musicVolume){
+		if(mMusicVolume != previousMusicVolume){
 			// Every Music component gets the new volume so that all players stay in step.
 			foreach(Object obj in mMusicObjects){
 				Music music = (Music) obj;

@@ -465,7 +465,7 @@ public partial class ScoreView : MonoBehaviour
 		
 	}
 	
-	private void DrawCampaignData(Texture2D background, int campaignData, Vector2 offset, bool highscore)
+	private void DrawCampaignData(Texture2D background, int campaignIndex, Vector2 offset, bool highscore)
 	{
 		DrawBackground(background, offset);
 		DrawTitle(offset);
@@ -481,20 +481,20 @@ public partial class ScoreView : MonoBehaviour
 			string Undef = mManager.Texts().GetText("NO_DATA");
 			
 			GameManager.LevelData[] Levels = mManager.GetLevelsForActualWorld();
-			GameManager.Campaign c = mManager.GetCampaignsForActualWorld()[campaignData];
+			GameManager.Campaign c = mManager.GetCampaignsForActualWorld()[campaignIndex];
 			
 			Rect Offsetposition = PositionForCampaignName;
 			
 			Offsetposition.x += offset.x;
 			Offsetposition.y += offset.y;
 			
-			Rect Aux2 = Offsetposition;
+			Rect BestParPosition = Offsetposition;
 			
-			Aux2.x += CampaignDataOffset.x * xRelation;
-			Aux2.y += CampaignDataOffset.y * yRelation;
+			BestParPosition.x += CampaignDataOffset.x * xRelation;
+			BestParPosition.y += CampaignDataOffset.y * yRelation;
 			
-			Rect Aux3 = Aux2;
-			Aux3.x += 220 * xRelation; 
+			Rect BestTimePosition = BestParPosition;
+			BestTimePosition.x += 220 * xRelation; 
 			
 			string name = c.Name;
 			int par = c.BestPar;
@@ -514,8 +514,8 @@ public partial class ScoreView : MonoBehaviour
 			GUI.Label(Offsetposition, name, mStyleForCampaignName);
 			
 			mStyleForData.alignment = TextAnchor.UpperLeft;
-			GUI.Label(Aux2, string.Format(mManager.Texts().GetText("BEST_PAR_1ARG"), PAR), mStyleForData);
-			GUI.Label(Aux3, string.Format(mManager.Texts().GetText("BEST_TIME_1ARG"), TIME), mStyleForData);
+			GUI.Label(BestParPosition, string.Format(mManager.Texts().GetText("BEST_PAR_1ARG"), PAR), mStyleForData);
+			GUI.Label(BestTimePosition, string.Format(mManager.Texts().GetText("BEST_TIME_1ARG"), TIME), mStyleForData);
 			
 			int TOTAL_PAR = 0;
 			float TOTAL_TIME = 0f;
@@ -558,9 +558,9 @@ public partial class ScoreView : MonoBehaviour
 				ThisDataPar.x += 180f * xRelation;
 				ThisDataPar.y += 0 * yRelation;
 				
-				Rect ThisData = ThisDataPar;
-				ThisData.x += 110f * xRelation;
-				ThisData.y += 0 * yRelation;
+				Rect ThisDataTime = ThisDataPar;
+				ThisDataTime.x += 110f * xRelation;
+				ThisDataTime.y += 0 * yRelation;
 				
 				
 				
@@ -569,7 +569,7 @@ public partial class ScoreView : MonoBehaviour
 				
 				mStyleForData.alignment = TextAnchor.UpperRight;
 				GUI.Label(ThisDataPar, s_par, mStyleForData);
-				GUI.Label(ThisData, s_time, mStyleForData);
+				GUI.Label(ThisDataTime, s_time, mStyleForData);
 				
 				if(!highscore)
 				{
@@ -589,17 +589,17 @@ public partial class ScoreView : MonoBehaviour
 			//TOTAL HERE
 			if (!highscore)
 			{
-				Rect ThisTotalData = Offsetposition;
-				ThisTotalData.x += (180 + CampaignLevelsDataOffset.x) * xRelation;
-				ThisTotalData.y += (2 + CampaignLevelsDataOffset.y + VerticalSeparationBetweenDataCampaign * c.Levels.Length) * yRelation;
-				ThisTotalData.width = 50;
+				Rect ThisTotalPar = Offsetposition;
+				ThisTotalPar.x += (180 + CampaignLevelsDataOffset.x) * xRelation;
+				ThisTotalPar.y += (2 + CampaignLevelsDataOffset.y + VerticalSeparationBetweenDataCampaign * c.Levels.Length) * yRelation;
+				ThisTotalPar.width = 50;
 				
-				Rect ThisTotalData2 = ThisTotalData;
-				ThisTotalData2.x += 110 * xRelation;
+				Rect ThisTotalTime = ThisTotalPar;
+				ThisTotalTime.x += 110 * xRelation;
 				
 				mStyleForData.alignment = TextAnchor.UpperRight;
-				GUI.Label(ThisTotalData, TOTAL_PAR.ToString(), mStyleForData);
-				GUI.Label(ThisTotalData2, TOTAL_TIME.ToString("0.00"), mStyleForData);
+				GUI.Label(ThisTotalPar, TOTAL_PAR.ToString(), mStyleForData);
+				GUI.Label(ThisTotalTime, TOTAL_TIME.ToString("0.00"), mStyleForData);
 			
 				// The trophy shows only when the round totals exactly equal the stored bests; the
 				// float time is compared exactly.
@@ -617,20 +617,20 @@ public partial class ScoreView : MonoBehaviour
 				string Undef = mManager.Texts().GetText("NO_DATA");
 			
 				GameManager.LevelData[] Levels = mManager.GetLevelsForActualWorld();
-				GameManager.Campaign c = mManager.GetCampaignsForActualWorld()[campaignData];
+				GameManager.Campaign c = mManager.GetCampaignsForActualWorld()[campaignIndex];
 			
 				Rect Offsetposition = PositionForCampaignName;
 			
 				Offsetposition.x += offset.x;
 				Offsetposition.y += offset.y;
 			
-				Rect Aux2 = Offsetposition;
+				Rect BestParPosition = Offsetposition;
 			
-				Aux2.x += CampaignDataOffset.x * xRelation;
-				Aux2.y += CampaignDataOffset.y * yRelation;
+				BestParPosition.x += CampaignDataOffset.x * xRelation;
+				BestParPosition.y += CampaignDataOffset.y * yRelation;
 			
-				Rect Aux3 = Aux2;
-				Aux3.x += 220 * xRelation; 
+				Rect BestTimePosition = BestParPosition;
+				BestTimePosition.x += 220 * xRelation; 
 			
 				string name = c.Name;
 			
@@ -648,7 +648,7 @@ public partial class ScoreView : MonoBehaviour
 				GUI.Label(Offsetposition, name, mStyleForCampaignName);
 			
 				mStyleForData.alignment = TextAnchor.UpperLeft;
-				GUI.Label(Aux3, string.Format(mManager.Texts().GetText("BEST_TIME_1ARG"), TIME), mStyleForData);
+				GUI.Label(BestTimePosition, string.Format(mManager.Texts().GetText("BEST_TIME_1ARG"), TIME), mStyleForData);
 			
 				int TOTAL_PAR = 0;
 				float TOTAL_TIME = 0f;
@@ -678,16 +678,16 @@ public partial class ScoreView : MonoBehaviour
 					ThisDataName.y += (CampaignLevelsDataOffset.y + VerticalSeparationBetweenDataCampaign * i) * yRelation;
 					ThisDataName.width = 50;
 				
-					Rect ThisData = ThisDataName;
-					ThisData.x += 290f * xRelation;
-					ThisData.y += 0 * yRelation;
+					Rect ThisDataTime = ThisDataName;
+					ThisDataTime.x += 290f * xRelation;
+					ThisDataTime.y += 0 * yRelation;
 				
 				
 					mStyleForData.alignment = TextAnchor.UpperLeft;
 					GUI.Label(ThisDataName, NAME, mStyleForData);
 				
 					mStyleForData.alignment = TextAnchor.UpperRight;
-					GUI.Label(ThisData, s_time, mStyleForData);
+					GUI.Label(ThisDataTime, s_time, mStyleForData);
 				
 					if(!highscore)
 					{
@@ -705,13 +705,13 @@ public partial class ScoreView : MonoBehaviour
 				//TOTAL HERE
 				if (!highscore)
 				{
-					Rect ThisTotalData = Offsetposition;
-					ThisTotalData.x += (290 + CampaignLevelsDataOffset.x) * xRelation;
-					ThisTotalData.y += (2 + CampaignLevelsDataOffset.y + VerticalSeparationBetweenDataCampaign * c.Levels.Length) * yRelation;
-					ThisTotalData.width = 50;
+					Rect ThisTotalTime = Offsetposition;
+					ThisTotalTime.x += (290 + CampaignLevelsDataOffset.x) * xRelation;
+					ThisTotalTime.y += (2 + CampaignLevelsDataOffset.y + VerticalSeparationBetweenDataCampaign * c.Levels.Length) * yRelation;
+					ThisTotalTime.width = 50;
 				
 					mStyleForData.alignment = TextAnchor.UpperRight;
-					GUI.Label(ThisTotalData, TOTAL_TIME.ToString("0.00"), mStyleForData);
+					GUI.Label(ThisTotalTime, TOTAL_TIME.ToString("0.00"), mStyleForData);
 				
 					if (TOTAL_TIME == c.TimeAttack_BestTime)
 					{

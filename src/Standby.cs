@@ -141,8 +141,8 @@ public class Standby : PlayerState
 			GameObject manager = GameObject.FindWithTag("GameManager");
 			GameManager gm = manager.GetComponent(typeof(GameManager)) as GameManager;
 
-			Rect rb = gm.GetBallRect(); // Get the Rect in which the ball shouls is located to make it capable to be collected blablabla
-			if (rb.Contains(Input.mousePosition))
+			Rect ballRect = gm.GetBallRect(); // Get the Rect in which the ball shouls is located to make it capable to be collected blablabla
+			if (ballRect.Contains(Input.mousePosition))
 			{
 				//If the mouse was over the ball rect then
 				
@@ -153,18 +153,18 @@ public class Standby : PlayerState
 				mShouldPositionMarkDir = true;
 				SetShader(ShaderForTransparency, 0.3f);
 				// The pull needed for full power shrinks when the ball sits low on screen, so the
-				// player can still reach it: with rb.y 60 it becomes 50, and at or below rb.y 50
+				// player can still reach it: with ballRect.y 60 it becomes 50, and at or below ballRect.y 50
 				// it stays at MinPixelsForMaxPower.
-				if (rb.y < MaxPixelsForMaxPower)
+				if (ballRect.y < MaxPixelsForMaxPower)
 				{
 					//Setting up 
-					if(rb.y < MinPixelsForMaxPower + 10)
+					if(ballRect.y < MinPixelsForMaxPower + 10)
 					{
 						mPixelsForMaxRecalculated = MinPixelsForMaxPower;
 					}
 					else
 					{
-						mPixelsForMaxRecalculated = (int)rb.y - 10;
+						mPixelsForMaxRecalculated = (int)ballRect.y - 10;
 					}
 				}
 				else

@@ -57,10 +57,10 @@ public class Teleport : MonoBehaviour
 		if (index >= 0)
 			num = num.Substring(0, index);
 		Debug.Log(num);
-		GameObject gameObject = GameObject.Find("G_Destination_" + num);
-		if (gameObject)
+		GameObject destination = GameObject.Find("G_Destination_" + num);
+		if (destination)
 		{
-			DestinationTransform = gameObject.transform;
+			DestinationTransform = destination.transform;
 		}
 	}
 		
