@@ -295,9 +295,9 @@ public partial class LevelStates : MonoBehaviour {
                 {
                     // Gives each state of that animation its own layer, starting at 1.
                     int j = 1;
-                    foreach (AnimationState animationState2 in animation) 
+                    foreach (AnimationState animationState in animation) 
                     {
-                        animationState2.layer = j++;
+                        animationState.layer = j++;
                     }
                     break;
                 }

@@ -41,14 +41,14 @@ public class WorldSelection : MonoBehaviour {
 		}
 		
 		GameManager.World w;
-		Rect pos2;
+		Rect buttonPos;
 		// One button per World value below Size, stacked VerticalSeparationBetweenButtons apart
 		// from the first button.
 		for(int count = 0; count < ((int)GameManager.World.Size); count++) {
-			pos2    = PositionForFirstButton;
-			pos2.y += count*VerticalSeparationBetweenButtons;
-			w       = (GameManager.World)(count);
-			if(DrawWorldButton(pos2, w.ToString())) {
+			buttonPos = PositionForFirstButton;
+			buttonPos.y += count*VerticalSeparationBetweenButtons;
+			w         = (GameManager.World)(count);
+			if(DrawWorldButton(buttonPos, w.ToString())) {
 				mSelectedWorld = w;
 				mManager.SetWorld(mSelectedWorld);
 			}
